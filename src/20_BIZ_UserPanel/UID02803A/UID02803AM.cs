@@ -988,6 +988,7 @@ namespace Ixlelin.UserPanel
 
             objCondition = objRetrieveEntity.NewCondition();
             objCondition.Equals("SO_NO", _Entity.SO_NO);
+            _DataPermission.TABLE_NAME = "SORHDTM";
             _DataPermission.UpdateCondition(objCondition);
             EntityObject objEntity = Trans.RetrieveEntity(objRetrieveEntity);
             if (objEntity != null)

@@ -242,6 +242,7 @@ public class UID02803AUI : BaseAction
     public override void OnInit(HttpContext objHttpContext)
         {
         _UID02803AV.OnInit(objHttpContext);
+        oWebWxfPanel = _UID02803AV.ZZWxfPanel;
         DbName = _UID02803AV.DbName;
         DbName = _UID02803AV.DbName;
         ZZEventArgs = _UID02803AV.ZZEventArgs;

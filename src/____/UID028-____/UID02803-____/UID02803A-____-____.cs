@@ -965,6 +965,13 @@ namespace Ixlelin.UserPanel
             set { _WebOption.Text = value; }
         }
 
+        //数据表格
+        public WebCellsPanel ZZWxfPanel
+        {
+            get { return _WebCellsPanel; }
+            set { _WebCellsPanel = value; }
+        }
+
         //数据面板集串
         public WebPanels ZZPanels
         {

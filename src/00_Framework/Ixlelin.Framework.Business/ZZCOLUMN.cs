@@ -1,0 +1,34 @@
+using System;
+
+namespace Ixlelin.Framework.Business
+{
+    /// <summary>
+    /// Facts about a table's column: whether it is in the table's primary key.
+    /// </summary>
+    public class ZZCOLUMN : BLogic
+    {
+        private bool _PK_COLUMN_BIT = false;
+
+        public bool PK_COLUMN_BIT
+        {
+            get { return _PK_COLUMN_BIT; }
+            set { _PK_COLUMN_BIT = value; }
+        }
+
+        public void getDefault(string cTableName, string cColumnName)
+        {
+            PK_COLUMN_BIT = false;
+            if (string.IsNullOrEmpty(cTableName) || string.IsNullOrEmpty(cColumnName))
+            {
+                return;
+            }
+            foreach (string cKey in Trans.PrimaryKeys(cTableName))
+            {
+                if (string.Equals(cKey, cColumnName, StringComparison.OrdinalIgnoreCase))
+                {
+                    PK_COLUMN_BIT = true;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+
+using Dot.StreamObject;
+using Ixlelin.Framework.Util;
+
+namespace Ixlelin.Framework.Business
+{
+    /// <summary>
+    /// A stored query: its FROM and ORDER BY from table ZZUSQL, its columns from ZZUSQLC, made into a ZZQLite.
+    /// </summary>
+    public class ZZSQLStatement : BLogic
+    {
+        private string _UID_CODE = "";
+        private int _Restrict = 0;
+        private ZZQLite _oZZQLite;
+
+        public string UID_CODE
+        {
+            get { return _UID_CODE; }
+            set { _UID_CODE = value; }
+        }
+        // LIMIT of the query when > 0
+        public int Restrict
+        {
+            get { return _Restrict; }
+            set { _Restrict = value; }
+        }
+        public ZZQLite oZZQLite
+        {
+            get { return _oZZQLite; }
+            set { _oZZQLite = value; }
+        }
+
+        public void Process(string cQueryCode)
+        {
+            List<Dictionary<string, string>> objRows = Trans.Select(
+                "SELECT FROM_TEXT, ORDER_TEXT FROM ZZUSQL WHERE USQL_CODE = @p0", cQueryCode ?? "");
+            if (objRows.Count == 0)
+            {
+                throw new LogisticException(cQueryCode, "DataNotFd", cQueryCode);
+            }
+            VContexts objQuery = new VContexts(objRows[0]);
+            ZZQLite objZZQLite = new ZZQLite(objQuery.getValue("FROM_TEXT"), objQuery.getValue("ORDER_TEXT"), Restrict);
+
+            objRows = Trans.Select(
+                "SELECT TABLE_NAME, COLUMN_NAME FROM ZZUSQLC WHERE USQL_CODE = @p0 ORDER BY ORDINAL", cQueryCode ?? "");
+            foreach (Dictionary<string, string> objRow in objRows)
+            {
+                VContexts objColumn = new VContexts(objRow);
+                AttributeMapping objAttributeMapping = new AttributeMapping();
+                objAttributeMapping.TableName = objColumn.getValue("TABLE_NAME");
+                objAttributeMapping.ColumnName = objColumn.getValue("COLUMN_NAME");
+                objAttributeMapping.Name = objColumn.getValue("COLUMN_NAME");
+                objZZQLite.AttributeMappings.Add(objAttributeMapping);
+            }
+            oZZQLite = objZZQLite;
+        }
+    }
+}

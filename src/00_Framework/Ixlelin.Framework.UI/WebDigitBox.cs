@@ -1,0 +1,13 @@
+namespace Ixlelin.Framework.UI
+{
+    /// <summary>
+    /// An integer field.
+    /// </summary>
+    public class WebDigitBox : AComponent
+    {
+        internal override string InputMode
+        {
+            get { return "numeric"; }
+        }
+    }
+}

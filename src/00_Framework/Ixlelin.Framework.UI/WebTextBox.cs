@@ -1,0 +1,9 @@
+namespace Ixlelin.Framework.UI
+{
+    /// <summary>
+    /// A text field.
+    /// </summary>
+    public class WebTextBox : AComponent
+    {
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+
+namespace Ixlelin.Framework.Util
+{
+    /// <summary>
+    /// A business error shown on the page: the field (Name), the message code (Logistic) and a reference (Refx).
+    /// </summary>
+    public class LogisticException : Exception
+    {
+        private string _Name = "";
+        private string _Logistic = "";
+        private string _Refx = "";
+
+        public LogisticException(string cName, string cLogistic, string cRefx) : base(cLogistic)
+        {
+            _Name = cName ?? "";
+            _Logistic = cLogistic ?? "";
+            _Refx = cRefx ?? "";
+        }
+
+        public string Name
+        {
+            get { return _Name; }
+            set { _Name = value; }
+        }
+        public string Logistic
+        {
+            get { return _Logistic; }
+            set { _Logistic = value; }
+        }
+        public string Refx
+        {
+            get { return _Refx; }
+            set { _Refx = value; }
+        }
+    }
+}
