@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Web;
 using System.Web.Hosting;
 
 namespace Ixlelin.Tests
@@ -29,7 +29,7 @@ namespace Ixlelin.Tests
             {
                 objFields[cChanges[i]] = cChanges[i + 1];
             }
-            string cBody = string.Join("&", objFields.Select(f => HttpUtility.UrlEncode(f.Key) + "=" + HttpUtility.UrlEncode(f.Value)));
+            string cBody = string.Join("&", objFields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)));
             return Read(Host.Run("", Encoding.UTF8.GetBytes(cBody)));
         }
 
@@ -50,7 +50,7 @@ namespace Ixlelin.Tests
                 {
                     continue;
                 }
-                string cValue = objMatch.Value.StartsWith("<textarea") ? HttpUtility.HtmlDecode(objMatch.Value.Substring(objMatch.Value.IndexOf('>') + 1))
+                string cValue = objMatch.Value.StartsWith("<textarea") ? WebUtility.HtmlDecode(objMatch.Value.Substring(objMatch.Value.IndexOf('>') + 1))
                     : objMatch.Value.StartsWith("<select") ? Attribute(Regex.Match(objMatch.Value, "<option [^>]*selected[^>]*>").Value, "value")
                     : Attribute(objMatch.Value, "value");
                 objPage.Fields[cName] = cValue ?? "";
@@ -61,7 +61,7 @@ namespace Ixlelin.Tests
         private static string Attribute(string cTag, string cName)
         {
             Match objMatch = Regex.Match(cTag, "\\s" + cName + "=\"([^\"]*)\"");
-            return objMatch.Success ? HttpUtility.HtmlDecode(objMatch.Groups[1].Value) : null;
+            return objMatch.Success ? WebUtility.HtmlDecode(objMatch.Groups[1].Value) : null;
         }
     }
 }

@@ -23,12 +23,7 @@ namespace Dot.StreamObject
 
         public StreamContext(string cDbName)
         {
-            ConnectionStringSettings objSettings = ConfigurationManager.ConnectionStrings[cDbName];
-            if (objSettings == null)
-            {
-                throw new ConfigurationErrorsException("No connection string named '" + cDbName + "'.");
-            }
-            _ConnectionString = objSettings.ConnectionString;
+            _ConnectionString = ConfigurationManager.ConnectionStrings[cDbName].ConnectionString;
         }
 
         public bool Writeable
@@ -382,7 +377,7 @@ namespace Dot.StreamObject
         }
 
         /// <summary>
-        /// A value as stored: DateTime as text (MinValue as NULL), decimal as REAL, bool as 0/1.
+        /// A value as stored: DateTime as text (MinValue as NULL), decimal as REAL.
         /// </summary>
         private static object ToDbValue(object objValue)
         {
@@ -403,10 +398,6 @@ namespace Dot.StreamObject
             {
                 return Convert.ToDouble((decimal)objValue);
             }
-            if (objValue is bool)
-            {
-                return (bool)objValue ? 1L : 0L;
-            }
             return objValue;
         }
 
@@ -415,11 +406,7 @@ namespace Dot.StreamObject
         /// </summary>
         private static object FromDbValue(object objValue, Type objType)
         {
-            bool bNull = objValue == null || objValue is DBNull || (objValue is string && ((string)objValue).Trim() == "" && objType != typeof(string));
-            if (objType == typeof(string))
-            {
-                return bNull ? "" : ToText(objValue);
-            }
+            bool bNull = objValue is DBNull;
             if (objType == typeof(int))
             {
                 return bNull ? 0 : Convert.ToInt32(objValue, CultureInfo.InvariantCulture);
@@ -428,29 +415,11 @@ namespace Dot.StreamObject
             {
                 return bNull ? 0m : Convert.ToDecimal(objValue, CultureInfo.InvariantCulture);
             }
-            if (objType == typeof(bool))
-            {
-                return bNull ? false : Convert.ToInt64(objValue, CultureInfo.InvariantCulture) != 0;
-            }
             if (objType == typeof(DateTime))
             {
-                if (bNull)
-                {
-                    return DateTime.MinValue;
-                }
-                if (objValue is DateTime)
-                {
-                    return objValue;
-                }
-                DateTime objDate;
-                if (DateTime.TryParseExact(Convert.ToString(objValue, CultureInfo.InvariantCulture), DATE_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out objDate)
-                    || DateTime.TryParse(Convert.ToString(objValue, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture, DateTimeStyles.None, out objDate))
-                {
-                    return objDate;
-                }
-                return DateTime.MinValue;
+                return bNull ? DateTime.MinValue : DateTime.ParseExact((string)objValue, DATE_FORMAT, CultureInfo.InvariantCulture);
             }
-            return bNull ? null : Convert.ChangeType(objValue, objType, CultureInfo.InvariantCulture);
+            return ToText(objValue);
         }
 
         /// <summary>
@@ -458,15 +427,7 @@ namespace Dot.StreamObject
         /// </summary>
         private static string ToText(object objValue)
         {
-            if (objValue == null || objValue is DBNull)
-            {
-                return "";
-            }
-            if (objValue is DateTime)
-            {
-                return ((DateTime)objValue).ToString(DATE_FORMAT, CultureInfo.InvariantCulture);
-            }
-            return Convert.ToString(objValue, CultureInfo.InvariantCulture);
+            return objValue is DBNull ? "" : Convert.ToString(objValue, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -487,14 +448,10 @@ namespace Dot.StreamObject
                 {
                     cTableName = objMapping.TableName;
                 }
-                if (string.Equals(objMapping.TableName, cTableName, StringComparison.OrdinalIgnoreCase))
+                if (objMapping.TableName == cTableName)
                 {
                     objList.Add(objProperty);
                 }
-            }
-            if (objList.Count == 0)
-            {
-                throw new InvalidOperationException(objType.Name + " has no [AttributeMapping] property.");
             }
             return objList;
         }
@@ -508,10 +465,7 @@ namespace Dot.StreamObject
         {
             for (int i = 0; i < objProperties.Count; i++)
             {
-                if (objProperties[i].CanWrite)
-                {
-                    objProperties[i].SetValue(objEntity, FromDbValue(objRow[i], objProperties[i].PropertyType), null);
-                }
+                objProperties[i].SetValue(objEntity, FromDbValue(objRow[i], objProperties[i].PropertyType), null);
             }
             objEntity.Verified = true;
         }
@@ -521,19 +475,10 @@ namespace Dot.StreamObject
         /// </summary>
         private string KeyClause(EntityObject objEntity, List<PropertyInfo> objProperties, string cTableName, List<object> objArgs)
         {
-            List<string> objKeys = PrimaryKeys(cTableName);
-            if (objKeys.Count == 0)
-            {
-                throw new InvalidOperationException("Table " + cTableName + " has no primary key.");
-            }
             List<string> objParts = new List<string>();
-            foreach (string cKey in objKeys)
+            foreach (string cKey in PrimaryKeys(cTableName))
             {
-                PropertyInfo objKeyProperty = objProperties.Find(objProperty => string.Equals(Mapping(objProperty).ColumnName, cKey, StringComparison.OrdinalIgnoreCase));
-                if (objKeyProperty == null)
-                {
-                    throw new InvalidOperationException(objEntity.GetType().Name + " does not map the key column " + cKey + ".");
-                }
+                PropertyInfo objKeyProperty = objProperties.Find(objProperty => Mapping(objProperty).ColumnName == cKey);
                 objParts.Add(QuoteName(cKey) + " = @p" + objArgs.Count);
                 objArgs.Add(objKeyProperty.GetValue(objEntity, null));
             }

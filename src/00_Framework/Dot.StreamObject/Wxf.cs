@@ -60,19 +60,8 @@ namespace Dot.StreamObject
         // value of the current row's column
         public object this[string cName]
         {
-            get
-            {
-                object objValue;
-                return _Row != null && _Row.TryGetValue(cName, out objValue) ? objValue : null;
-            }
-            set
-            {
-                if (_Row == null)
-                {
-                    throw new InvalidOperationException("Wxf: AddNew() before setting a value.");
-                }
-                _Row[cName] = value;
-            }
+            get { return _Row[cName]; }
+            set { _Row[cName] = value; }
         }
 
         // the current row's key data
@@ -87,10 +76,6 @@ namespace Dot.StreamObject
         /// </summary>
         public void Update()
         {
-            if (_Row == null)
-            {
-                throw new InvalidOperationException("Wxf: AddNew() before Update().");
-            }
             _Rows.Add(_Row);
             _PKS.Add(_PK_DATA);
         }
@@ -100,8 +85,7 @@ namespace Dot.StreamObject
 
         public object Value(int iRow, string cName)
         {
-            object objValue;
-            return _Rows[iRow].TryGetValue(cName, out objValue) ? objValue : null;
+            return _Rows[iRow][cName];
         }
 
         public string PK(int iRow)

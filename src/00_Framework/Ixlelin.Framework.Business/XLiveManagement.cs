@@ -10,8 +10,7 @@ namespace Ixlelin.Framework.Business
     /// </summary>
     public class XLiveManagement
     {
-        private static readonly object objLock = new object();
-        private static XLiveManagement objInstance;
+        private static readonly XLiveManagement objInstance = new XLiveManagement();
 
         private string _DbName = "";
 
@@ -22,14 +21,7 @@ namespace Ixlelin.Framework.Business
         // one per process
         public static XLiveManagement getInstance()
         {
-            lock (objLock)
-            {
-                if (objInstance == null)
-                {
-                    objInstance = new XLiveManagement();
-                }
-                return objInstance;
-            }
+            return objInstance;
         }
 
         public string DbName
@@ -43,14 +35,9 @@ namespace Ixlelin.Framework.Business
         {
             get
             {
-                StreamContext objTrans = new StreamContext(DbName);
-                List<Dictionary<string, string>> objRows = objTrans.Select(
-                    "SELECT LOGON_ID, LOGON_LANG FROM ZZLIVEBLOCK WHERE LIVE_BLOCK = @p0", cLiveBlock ?? "");
-                if (objRows.Count == 0)
-                {
-                    return new VContexts();
-                }
-                return new VContexts(objRows[0]);
+                List<Dictionary<string, string>> objRows = new StreamContext(DbName).Select(
+                    "SELECT LOGON_ID, LOGON_LANG FROM ZZLIVEBLOCK WHERE LIVE_BLOCK = @p0", cLiveBlock);
+                return objRows.Count == 0 ? new VContexts() : new VContexts(objRows[0]);
             }
         }
     }

@@ -1,5 +1,3 @@
-using System;
-
 namespace Ixlelin.Framework.Business
 {
     /// <summary>
@@ -17,18 +15,7 @@ namespace Ixlelin.Framework.Business
 
         public void getDefault(string cTableName, string cColumnName)
         {
-            PK_COLUMN_BIT = false;
-            if (string.IsNullOrEmpty(cTableName) || string.IsNullOrEmpty(cColumnName))
-            {
-                return;
-            }
-            foreach (string cKey in Trans.PrimaryKeys(cTableName))
-            {
-                if (string.Equals(cKey, cColumnName, StringComparison.OrdinalIgnoreCase))
-                {
-                    PK_COLUMN_BIT = true;
-                }
-            }
+            PK_COLUMN_BIT = Trans.PrimaryKeys(cTableName).Contains(cColumnName);
         }
     }
 }

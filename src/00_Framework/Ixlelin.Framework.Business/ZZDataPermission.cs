@@ -6,8 +6,7 @@ using Ixlelin.Framework.Util;
 namespace Ixlelin.Framework.Business
 {
     /// <summary>
-    /// Row-level data permission of a logon on a table, from table ZZDATAPM:
-    /// the security codes a row must carry, and the highest security right the logon may change.
+    /// A logon's row-level permission on a table, from table ZZDATAPM.
     /// </summary>
     public class ZZDataPermission : BLogic
     {
@@ -31,25 +30,22 @@ namespace Ixlelin.Framework.Business
             ACCESS_AUTH = ReadRight();
         }
 
-        // the rows the logon may read
         public void AccessCondition(Condition objCondition)
         {
             Narrow(objCondition, false);
         }
 
-        // the rows the logon may change
         public void UpdateCondition(Condition objCondition)
         {
             Narrow(objCondition, true);
         }
 
-        // the rows the logon may delete
         public void DeleteCondition(Condition objCondition)
         {
             Narrow(objCondition, true);
         }
 
-        // no row for the logon and table: no narrowing
+        // the row's codes must match the logon's; bRight: its right must not exceed the logon's. No row: no narrowing
         private void Narrow(Condition objCondition, bool bRight)
         {
             VContexts objRight = ReadRight();
@@ -67,7 +63,6 @@ namespace Ixlelin.Framework.Business
             }
             if (bRight)
             {
-                // the row's right must not exceed the logon's
                 objCondition.LessThan("ZSECURITY_RIGHT", objRight.getInteger("SECURITY_RIGHT") + 1);
             }
         }
@@ -76,13 +71,8 @@ namespace Ixlelin.Framework.Business
         {
             List<Dictionary<string, string>> objRows = Trans.Select(
                 "SELECT SECURITY_CODE1, SECURITY_CODE2, SECURITY_CODE3, SECURITY_CODE4, SECURITY_CODE5, SECURITY_CODE6, SECURITY_RIGHT"
-                + " FROM ZZDATAPM WHERE LOGON_ID = @p0 AND TABLE_NAME = @p1",
-                ZZLOGON_ID ?? "", TABLE_NAME ?? "");
-            if (objRows.Count == 0)
-            {
-                return new VContexts();
-            }
-            return new VContexts(objRows[0]);
+                + " FROM ZZDATAPM WHERE LOGON_ID = @p0 AND TABLE_NAME = @p1", ZZLOGON_ID, TABLE_NAME);
+            return objRows.Count == 0 ? new VContexts() : new VContexts(objRows[0]);
         }
     }
 }

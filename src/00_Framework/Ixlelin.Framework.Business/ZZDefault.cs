@@ -6,8 +6,7 @@ using Ixlelin.Framework.Util;
 namespace Ixlelin.Framework.Business
 {
     /// <summary>
-    /// A screen's configured defaults, from table ZZDEFAULT (UID_CODE, COLUMN_NAME, DEFAULT_VALUE).
-    /// Where no row is set the current value is kept.
+    /// A screen's defaults, from table ZZDEFAULT; where no row is set the current value is kept.
     /// </summary>
     public class ZZDefault : BLogic
     {
@@ -22,57 +21,33 @@ namespace Ixlelin.Framework.Business
 
         public string getDefault(string cColumn, string cCurrent)
         {
-            string cValue;
-            if (ReadDefault(cColumn, out cValue))
-            {
-                return cValue;
-            }
-            return cCurrent;
+            return ReadDefault(cColumn) ?? cCurrent;
         }
 
         public int getDefault(string cColumn, int iCurrent)
         {
-            string cValue;
-            if (ReadDefault(cColumn, out cValue))
-            {
-                return _Convert.ToInt(cValue);
-            }
-            return iCurrent;
+            string cValue = ReadDefault(cColumn);
+            return cValue == null ? iCurrent : _Convert.ToInt(cValue);
         }
 
         public decimal getDefault(string cColumn, decimal objCurrent)
         {
-            string cValue;
-            if (ReadDefault(cColumn, out cValue))
-            {
-                return _Convert.ToDecimal(cValue);
-            }
-            return objCurrent;
+            string cValue = ReadDefault(cColumn);
+            return cValue == null ? objCurrent : _Convert.ToDecimal(cValue);
         }
 
         public DateTime getDefault(string cColumn, DateTime objCurrent)
         {
-            string cValue;
-            if (ReadDefault(cColumn, out cValue))
-            {
-                return _Convert.ToDateTime(cValue);
-            }
-            return objCurrent;
+            string cValue = ReadDefault(cColumn);
+            return cValue == null ? objCurrent : _Convert.ToDateTime(cValue);
         }
 
-        // true when the screen has a row for the column
-        private bool ReadDefault(string cColumn, out string cValue)
+        // null when the screen has no row for the column
+        private string ReadDefault(string cColumn)
         {
             List<Dictionary<string, string>> objRows = Trans.Select(
-                "SELECT DEFAULT_VALUE FROM ZZDEFAULT WHERE UID_CODE = @p0 AND COLUMN_NAME = @p1",
-                UID_CODE ?? "", cColumn ?? "");
-            if (objRows.Count == 0)
-            {
-                cValue = "";
-                return false;
-            }
-            cValue = new VContexts(objRows[0]).getValue("DEFAULT_VALUE");
-            return true;
+                "SELECT DEFAULT_VALUE FROM ZZDEFAULT WHERE UID_CODE = @p0 AND COLUMN_NAME = @p1", UID_CODE, cColumn);
+            return objRows.Count == 0 ? null : objRows[0]["DEFAULT_VALUE"];
         }
     }
 }

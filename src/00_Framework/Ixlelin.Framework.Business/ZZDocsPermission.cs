@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Ixlelin.Framework.Business
 {
     /// <summary>
@@ -9,10 +7,9 @@ namespace Ixlelin.Framework.Business
     {
         public bool AccessRight(string cUID, string cLogon, string cAction)
         {
-            List<Dictionary<string, string>> objRows = Trans.Select(
+            return Trans.Select(
                 "SELECT 1 FROM ZZDOCSPM WHERE UID_CODE = @p0 AND LOGON_ID = @p1 AND RIGHT_CODE = @p2",
-                cUID ?? "", cLogon ?? "", cAction ?? "");
-            return objRows.Count > 0;
+                cUID, cLogon, cAction).Count > 0;
         }
     }
 }

@@ -1,5 +1,5 @@
+using System;
 using System.Collections.Generic;
-using System.Globalization;
 
 using Dot.StreamObject;
 
@@ -11,19 +11,17 @@ namespace Ixlelin.Framework.Business
     /// </summary>
     public class ZZQLite
     {
-        private const string ANY_COLUMN = "ZZLOOKUP_ANY_COLUMN";
-
-        private string _FROM_TEXT = "";
-        private string _ORDER_TEXT = "";
-        private int _Restrict = 0;
+        private string _FROM_TEXT;
+        private string _ORDER_TEXT;
+        private int _Restrict;
         private List<AttributeMapping> _AttributeMappings = new List<AttributeMapping>();
         private List<string> _Clauses = new List<string>();
         private string _SQLStatement = "";
 
         public ZZQLite(string cFromText, string cOrderText, int iRestrict)
         {
-            _FROM_TEXT = cFromText ?? "";
-            _ORDER_TEXT = cOrderText ?? "";
+            _FROM_TEXT = cFromText;
+            _ORDER_TEXT = cOrderText;
             _Restrict = iRestrict;
         }
 
@@ -40,30 +38,22 @@ namespace Ixlelin.Framework.Business
         // a contains-match of cValue on one column, or (ZZLOOKUP_ANY_COLUMN) on any of the ;-separated columns
         public void AddXWhereClause(string cMode, string cColumns, string cValue)
         {
-            if (string.IsNullOrEmpty(cValue) || string.IsNullOrEmpty(cColumns))
+            if (cValue == "" || cColumns == "")
             {
                 return;
             }
-            string cLiteral = "'%" + cValue.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_").Replace("'", "''") + "%'";
-            if (cMode == ANY_COLUMN)
+            string cLike = " LIKE '%" + cValue.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_").Replace("'", "''") + "%' ESCAPE '\\'";
+            string[] objColumns = new string[] { cColumns };
+            if (cMode == "ZZLOOKUP_ANY_COLUMN")
             {
-                List<string> objMatches = new List<string>();
-                foreach (string cColumn in cColumns.Split(';'))
-                {
-                    if (cColumn.Trim() != "")
-                    {
-                        objMatches.Add(StreamContext.QuoteName(cColumn.Trim()) + " LIKE " + cLiteral + " ESCAPE '\\'");
-                    }
-                }
-                if (objMatches.Count > 0)
-                {
-                    _Clauses.Add("(" + string.Join(" OR ", objMatches) + ")");
-                }
+                objColumns = cColumns.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             }
-            else
+            List<string> objMatches = new List<string>();
+            foreach (string cColumn in objColumns)
             {
-                _Clauses.Add(StreamContext.QuoteName(cColumns.Trim()) + " LIKE " + cLiteral + " ESCAPE '\\'");
+                objMatches.Add(StreamContext.QuoteName(cColumn) + cLike);
             }
+            _Clauses.Add("(" + string.Join(" OR ", objMatches) + ")");
         }
 
         public void Make()
@@ -71,30 +61,18 @@ namespace Ixlelin.Framework.Business
             List<string> objColumns = new List<string>();
             foreach (AttributeMapping objAttributeMapping in AttributeMappings)
             {
-                if (string.IsNullOrEmpty(objAttributeMapping.TableName))
-                {
-                    objColumns.Add(StreamContext.QuoteName(objAttributeMapping.ColumnName));
-                }
-                else
-                {
-                    objColumns.Add(StreamContext.QuoteName(objAttributeMapping.TableName + "." + objAttributeMapping.ColumnName));
-                }
+                objColumns.Add(StreamContext.QuoteName(objAttributeMapping.TableName + "." + objAttributeMapping.ColumnName));
             }
-
-            string cSQL = "SELECT " + string.Join(", ", objColumns) + " FROM " + _FROM_TEXT;
+            _SQLStatement = "SELECT " + string.Join(", ", objColumns) + " FROM " + _FROM_TEXT;
             if (_Clauses.Count > 0)
             {
-                cSQL += " WHERE " + string.Join(" AND ", _Clauses);
+                _SQLStatement += " WHERE " + string.Join(" AND ", _Clauses);
             }
-            if (_ORDER_TEXT.Trim() != "")
-            {
-                cSQL += " ORDER BY " + _ORDER_TEXT;
-            }
+            _SQLStatement += " ORDER BY " + _ORDER_TEXT;
             if (_Restrict > 0)
             {
-                cSQL += " LIMIT " + _Restrict.ToString(CultureInfo.InvariantCulture);
+                _SQLStatement += " LIMIT " + _Restrict;
             }
-            _SQLStatement = cSQL;
         }
     }
 }

@@ -34,26 +34,22 @@ namespace Ixlelin.Framework.Business
         public void Process(string cQueryCode)
         {
             List<Dictionary<string, string>> objRows = Trans.Select(
-                "SELECT FROM_TEXT, ORDER_TEXT FROM ZZUSQL WHERE USQL_CODE = @p0", cQueryCode ?? "");
+                "SELECT FROM_TEXT, ORDER_TEXT FROM ZZUSQL WHERE USQL_CODE = @p0", cQueryCode);
             if (objRows.Count == 0)
             {
                 throw new LogisticException(cQueryCode, "DataNotFd", cQueryCode);
             }
-            VContexts objQuery = new VContexts(objRows[0]);
-            ZZQLite objZZQLite = new ZZQLite(objQuery.getValue("FROM_TEXT"), objQuery.getValue("ORDER_TEXT"), Restrict);
+            oZZQLite = new ZZQLite(objRows[0]["FROM_TEXT"], objRows[0]["ORDER_TEXT"], Restrict);
 
-            objRows = Trans.Select(
-                "SELECT TABLE_NAME, COLUMN_NAME FROM ZZUSQLC WHERE USQL_CODE = @p0 ORDER BY ORDINAL", cQueryCode ?? "");
-            foreach (Dictionary<string, string> objRow in objRows)
+            foreach (Dictionary<string, string> objRow in Trans.Select(
+                "SELECT TABLE_NAME, COLUMN_NAME FROM ZZUSQLC WHERE USQL_CODE = @p0 ORDER BY ORDINAL", cQueryCode))
             {
-                VContexts objColumn = new VContexts(objRow);
                 AttributeMapping objAttributeMapping = new AttributeMapping();
-                objAttributeMapping.TableName = objColumn.getValue("TABLE_NAME");
-                objAttributeMapping.ColumnName = objColumn.getValue("COLUMN_NAME");
-                objAttributeMapping.Name = objColumn.getValue("COLUMN_NAME");
-                objZZQLite.AttributeMappings.Add(objAttributeMapping);
+                objAttributeMapping.TableName = objRow["TABLE_NAME"];
+                objAttributeMapping.ColumnName = objRow["COLUMN_NAME"];
+                objAttributeMapping.Name = objRow["COLUMN_NAME"];
+                oZZQLite.AttributeMappings.Add(objAttributeMapping);
             }
-            oZZQLite = objZZQLite;
         }
     }
 }

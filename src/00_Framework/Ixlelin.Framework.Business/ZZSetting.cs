@@ -15,7 +15,7 @@ namespace Ixlelin.Framework.Business
             VContexts objSetting = new VContexts();
             objSetting.setValue("SET_VALUE", cDefault);
             List<Dictionary<string, string>> objRows = Trans.Select(
-                "SELECT SET_VALUE FROM ZZSETTING WHERE SET_NAME = @p0", cName ?? "");
+                "SELECT SET_VALUE FROM ZZSETTING WHERE SET_NAME = @p0", cName);
             if (objRows.Count > 0)
             {
                 objSetting = new VContexts(objRows[0]);

@@ -34,34 +34,33 @@ namespace Ixlelin.Framework.UI
         public string Name
         {
             get { return _Name; }
-            set { _Name = value ?? ""; }
+            set { _Name = value; }
         }
         public string Text
         {
             get { return _Text; }
-            set { _Text = value ?? ""; }
+            set { _Text = value; }
         }
         public string Caption
         {
             get { return _Caption; }
-            set { _Caption = value ?? ""; }
+            set { _Caption = value; }
         }
         // the view statuses (comma-separated) in which the field is editable; HIDDEN: a hidden input
         public string STATUS_CODE
         {
             get { return _STATUS_CODE; }
-            set { _STATUS_CODE = value ?? ""; }
+            set { _STATUS_CODE = value; }
         }
-        // the field's own view status; empty: the window's
         public string VIEW_STATUS_CODE
         {
             get { return _VIEW_STATUS_CODE; }
-            set { _VIEW_STATUS_CODE = value ?? ""; }
+            set { _VIEW_STATUS_CODE = value; }
         }
         public string VIEW_STAGEU_CODE
         {
             get { return _VIEW_STAGEU_CODE; }
-            set { _VIEW_STAGEU_CODE = value ?? ""; }
+            set { _VIEW_STAGEU_CODE = value; }
         }
         // maxlength when > 0
         public int Length
@@ -69,7 +68,6 @@ namespace Ixlelin.Framework.UI
             get { return _Length; }
             set { _Length = value; }
         }
-        // rows of a memo when > 0
         public int Height
         {
             get { return _Height; }
@@ -122,12 +120,12 @@ namespace Ixlelin.Framework.UI
         public string OnBlurEvents
         {
             get { return _OnBlurEvents; }
-            set { _OnBlurEvents = value ?? ""; }
+            set { _OnBlurEvents = value; }
         }
         public string UGET_CODE
         {
             get { return _UGET_CODE; }
-            set { _UGET_CODE = value ?? ""; }
+            set { _UGET_CODE = value; }
         }
         // the codes offered to pick from
         public WebBrowser Browser
@@ -139,19 +137,13 @@ namespace Ixlelin.Framework.UI
         // ====================================================================================
         // Rendering
 
-        // rendered as a hidden input
-        internal virtual bool IsHidden
+        // STATUS_CODE HIDDEN: a hidden input
+        internal bool IsHidden
         {
             get { return STATUS_CODE == "HIDDEN"; }
         }
 
-        // editable when the view status (its own, else the window's) is listed in STATUS_CODE
-        internal bool IsEditable(string cViewStatus)
-        {
-            return InList(STATUS_CODE, ViewStatus(VIEW_STATUS_CODE != "" ? VIEW_STATUS_CODE : cViewStatus));
-        }
-
-        internal virtual void RenderHidden(HtmlTextWriter objWriter)
+        internal void RenderHidden(HtmlTextWriter objWriter)
         {
             objWriter.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
             objWriter.AddAttribute(HtmlTextWriterAttribute.Name, Name);
@@ -161,21 +153,11 @@ namespace Ixlelin.Framework.UI
             objWriter.RenderEndTag();
         }
 
-        // the inputmode of the text box ("" none)
-        internal virtual string InputMode
-        {
-            get { return ""; }
-        }
-
         // a text box; read-only (still posted) when not editable; with the browser's codes
         internal virtual void RenderInput(HtmlTextWriter objWriter, bool bEditable, StreamContext objTrans)
         {
             objWriter.AddAttribute(HtmlTextWriterAttribute.Type, "text");
             AddAttributes(objWriter, bEditable);
-            if (InputMode != "")
-            {
-                objWriter.AddAttribute("inputmode", InputMode);
-            }
             objWriter.AddAttribute(HtmlTextWriterAttribute.Value, Text, true);
             if (Browser != null)
             {
@@ -208,32 +190,10 @@ namespace Ixlelin.Framework.UI
             }
         }
 
-        // ====================================================================================
-        // Shared helpers
-
-        // an empty view status counts as VIEW
-        internal static string ViewStatus(string cStatus)
-        {
-            return string.IsNullOrEmpty(cStatus) ? "VIEW" : cStatus;
-        }
-
-        // cValue is one of the comma- (or semicolon-) separated codes of cList
+        // cValue is one of the comma-separated codes of cList
         internal static bool InList(string cList, string cValue)
         {
-            foreach (string cItem in (cList ?? "").Split(',', ';'))
-            {
-                if (cItem.Trim() != "" && cItem.Trim() == cValue)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        // text as a JavaScript string literal body ('...')
-        internal static string JsText(string cText)
-        {
-            return (cText ?? "").Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n").Replace("<", "\\x3c");
+            return Array.IndexOf(cList.Split(','), cValue) >= 0;
         }
     }
 }

@@ -16,27 +16,26 @@ namespace Ixlelin.Framework.UI
         public List<VContexts> BTNS
         {
             get { return _BTNS; }
-            set { _BTNS = value ?? new List<VContexts>(); }
+            set { _BTNS = value; }
         }
 
-        internal void Render(HtmlTextWriter objWriter, string cViewStatus, string cUID, ZZCaptions objCaptions)
+        internal void Render(HtmlTextWriter objWriter, string cViewStatus, ZZCaptions objCaptions)
         {
             objWriter.AddAttribute(HtmlTextWriterAttribute.Class, "ZZToolbar");
             objWriter.RenderBeginTag(HtmlTextWriterTag.Div);
             foreach (VContexts objButton in BTNS)
             {
                 bool bEnabled = objButton.getValue("ENABLED") == "Y"
-                    && AComponent.InList(objButton.getValue("VIEW_STATUS_CODE"), AComponent.ViewStatus(cViewStatus));
+                    && AComponent.InList(objButton.getValue("VIEW_STATUS_CODE"), cViewStatus);
                 objWriter.AddAttribute(HtmlTextWriterAttribute.Type, "button");
-                objWriter.AddAttribute(HtmlTextWriterAttribute.Id, "Btn_" + objButton.getValue("BTN_CODE"));
-                objWriter.AddAttribute(HtmlTextWriterAttribute.Onclick, "ZZPost('" + AComponent.JsText(objButton.getValue("EVENT_ARGS"))
-                    + "','" + AComponent.JsText(objButton.getValue("EVENT_STATUS")) + "','')", true);
+                objWriter.AddAttribute(HtmlTextWriterAttribute.Onclick, "ZZPost('" + objButton.getValue("EVENT_ARGS")
+                    + "','" + objButton.getValue("EVENT_STATUS") + "','')", true);
                 if (!bEnabled)
                 {
                     objWriter.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
                 }
                 objWriter.RenderBeginTag(HtmlTextWriterTag.Button);
-                objWriter.WriteEncodedText(objCaptions.Caption(cUID, objButton.getValue("LABEL_ID")));
+                objWriter.WriteEncodedText(objCaptions.Caption(objButton.getValue("LABEL_ID")));
                 objWriter.RenderEndTag();
             }
             objWriter.RenderEndTag();

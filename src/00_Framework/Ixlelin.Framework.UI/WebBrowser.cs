@@ -17,18 +17,18 @@ namespace Ixlelin.Framework.UI
         public string UGET_CODE
         {
             get { return _UGET_CODE; }
-            set { _UGET_CODE = value ?? ""; }
+            set { _UGET_CODE = value; }
         }
         public string Data_Viewer
         {
             get { return _Data_Viewer; }
-            set { _Data_Viewer = value ?? ""; }
+            set { _Data_Viewer = value; }
         }
         // the code column, TABLE.COLUMN
         public string ACTIVE_FIELD
         {
             get { return _ACTIVE_FIELD; }
-            set { _ACTIVE_FIELD = value ?? ""; }
+            set { _ACTIVE_FIELD = value; }
         }
 
         // <datalist id="<field>_list"> with the codes
@@ -36,17 +36,13 @@ namespace Ixlelin.Framework.UI
         {
             objWriter.AddAttribute(HtmlTextWriterAttribute.Id, cFieldName + "_list");
             objWriter.RenderBeginTag("datalist");
-            int iDot = ACTIVE_FIELD.LastIndexOf('.');
-            if (iDot > 0 && objTrans != null)
+            string cSQL = "SELECT DISTINCT " + StreamContext.QuoteName(ACTIVE_FIELD) + " AS CODE FROM "
+                + StreamContext.QuoteName(ACTIVE_FIELD.Substring(0, ACTIVE_FIELD.IndexOf('.'))) + " ORDER BY 1";
+            foreach (Dictionary<string, string> objRow in objTrans.Select(cSQL))
             {
-                string cSQL = "SELECT DISTINCT " + StreamContext.QuoteName(ACTIVE_FIELD) + " AS CODE FROM "
-                    + StreamContext.QuoteName(ACTIVE_FIELD.Substring(0, iDot)) + " ORDER BY 1";
-                foreach (Dictionary<string, string> objRow in objTrans.Select(cSQL))
-                {
-                    objWriter.AddAttribute(HtmlTextWriterAttribute.Value, objRow["CODE"], true);
-                    objWriter.RenderBeginTag(HtmlTextWriterTag.Option);
-                    objWriter.RenderEndTag();
-                }
+                objWriter.AddAttribute(HtmlTextWriterAttribute.Value, objRow["CODE"], true);
+                objWriter.RenderBeginTag(HtmlTextWriterTag.Option);
+                objWriter.RenderEndTag();
             }
             objWriter.RenderEndTag();
         }

@@ -37,30 +37,30 @@ namespace Ixlelin.Framework.UI
         public string ZZMUKI_EDITION
         {
             get { return _ZZMUKI_EDITION; }
-            set { _ZZMUKI_EDITION = value ?? ""; }
+            set { _ZZMUKI_EDITION = value; }
         }
         // the grid's name: its table id and the posted <Name>_PAGE
         public string Name
         {
             get { return _Name; }
-            set { _Name = value ?? ""; }
+            set { _Name = value; }
         }
         public string UID_CODE
         {
             get { return _UID_CODE; }
-            set { _UID_CODE = value ?? ""; }
+            set { _UID_CODE = value; }
         }
         // the stored query (ZZUSQL)
         public string USQL_CODE
         {
             get { return _USQL_CODE; }
-            set { _USQL_CODE = value ?? ""; }
+            set { _USQL_CODE = value; }
         }
         // the view statuses in which a row click picks the record
         public string STATUS_CODE
         {
             get { return _STATUS_CODE; }
-            set { _STATUS_CODE = value ?? ""; }
+            set { _STATUS_CODE = value; }
         }
         public bool IsRender
         {
@@ -70,9 +70,9 @@ namespace Ixlelin.Framework.UI
         public string DbName
         {
             get { return _DbName; }
-            set { _DbName = value ?? ""; }
+            set { _DbName = value; }
         }
-        // rows a page (0: all)
+        // rows a page
         public int PageSize
         {
             get { return _PageSize; }
@@ -91,29 +91,29 @@ namespace Ixlelin.Framework.UI
         public string VIEW_STATUS_CODE
         {
             get { return _VIEW_STATUS_CODE; }
-            set { _VIEW_STATUS_CODE = value ?? ""; }
+            set { _VIEW_STATUS_CODE = value; }
         }
         public string VIEW_STAGEU_CODE
         {
             get { return _VIEW_STAGEU_CODE; }
-            set { _VIEW_STAGEU_CODE = value ?? ""; }
+            set { _VIEW_STAGEU_CODE = value; }
         }
         public string ZZEventArgs
         {
             get { return _ZZEventArgs; }
-            set { _ZZEventArgs = value ?? ""; }
+            set { _ZZEventArgs = value; }
         }
         // the PK_DATA of the current record (its row is marked)
         public string Pointer_Value
         {
             get { return _Pointer_Value; }
-            set { _Pointer_Value = value ?? ""; }
+            set { _Pointer_Value = value; }
         }
         // the grid's state: PAGE
         public VContexts VIEW_STATUS
         {
             get { return _VIEW_STATUS; }
-            set { _VIEW_STATUS = value ?? new VContexts(); }
+            set { _VIEW_STATUS = value; }
         }
 
         // the page from the posted <Name>_PAGE
@@ -162,7 +162,6 @@ namespace Ixlelin.Framework.UI
 
             QueryRows objQueryRows = new QueryRows(Trans);
             objQueryRows.CommandText = objZZQLite.SQLStatement;
-            objQueryRows.Top = 0;
             objQueryRows.Open();
             while (!objQueryRows.EOF)
             {
@@ -189,16 +188,16 @@ namespace Ixlelin.Framework.UI
             objQueryRows.Close();
 
             // the page, kept within the pages
-            _Pages = PageSize > 0 ? Math.Max(1, (_Wxf.Count + PageSize - 1) / PageSize) : 1;
-            VIEW_STATUS["PAGE"] = Math.Min(Math.Max(VIEW_STATUS.getInteger("PAGE"), 1), _Pages).ToString(CultureInfo.InvariantCulture);
+            _Pages = Math.Max(1, (_Wxf.Count + PageSize - 1) / PageSize);
+            VIEW_STATUS["PAGE"] = Math.Min(Math.Max(VIEW_STATUS.getInteger("PAGE"), 1), _Pages).ToString();
         }
 
-        internal void Render(HtmlTextWriter objWriter, ZZCaptions objCaptions)
+        internal void Render(HtmlTextWriter objWriter, string cViewStatus, ZZCaptions objCaptions)
         {
-            bool bPick = AComponent.InList(STATUS_CODE, AComponent.ViewStatus(VIEW_STATUS_CODE));
+            bool bPick = AComponent.InList(STATUS_CODE, cViewStatus);
             int iPage = VIEW_STATUS.getInteger("PAGE");
-            int iFirst = PageSize > 0 ? (iPage - 1) * PageSize : 0;
-            int iLast = PageSize > 0 ? Math.Min(_Wxf.Count, iFirst + PageSize) : _Wxf.Count;
+            int iFirst = (iPage - 1) * PageSize;
+            int iLast = Math.Min(_Wxf.Count, iFirst + PageSize);
 
             objWriter.AddAttribute(HtmlTextWriterAttribute.Class, "ZZGrid");
             objWriter.AddAttribute(HtmlTextWriterAttribute.Id, Name);
@@ -219,7 +218,7 @@ namespace Ixlelin.Framework.UI
                 }
                 if (bPick)
                 {
-                    objWriter.AddAttribute(HtmlTextWriterAttribute.Onclick, "ZZPost('RETRIEVE;PICKUP','VIEW','" + AComponent.JsText(_Wxf.PK(iRow)) + "')", true);
+                    objWriter.AddAttribute(HtmlTextWriterAttribute.Onclick, "ZZPost('RETRIEVE;PICKUP','VIEW','" + _Wxf.PK(iRow) + "')", true);
                 }
                 objWriter.RenderBeginTag(HtmlTextWriterTag.Tr);
                 foreach (AttributeMapping objColumn in _Wxf.Columns)
@@ -244,17 +243,17 @@ namespace Ixlelin.Framework.UI
                 else
                 {
                     objWriter.AddAttribute(HtmlTextWriterAttribute.Href, "#");
-                    objWriter.AddAttribute(HtmlTextWriterAttribute.Onclick, "ZZPage('" + AComponent.JsText(Name) + "'," + i + ");return false;", true);
+                    objWriter.AddAttribute(HtmlTextWriterAttribute.Onclick, "ZZPage('" + Name + "'," + i + ");return false;", true);
                     objWriter.RenderBeginTag(HtmlTextWriterTag.A);
                 }
-                objWriter.Write(i.ToString(CultureInfo.InvariantCulture));
+                objWriter.Write(i);
                 objWriter.RenderEndTag();
                 objWriter.Write(" ");
             }
             objWriter.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
             objWriter.AddAttribute(HtmlTextWriterAttribute.Name, Name + "_PAGE");
             objWriter.AddAttribute(HtmlTextWriterAttribute.Id, Name + "_PAGE");
-            objWriter.AddAttribute(HtmlTextWriterAttribute.Value, iPage.ToString(CultureInfo.InvariantCulture));
+            objWriter.AddAttribute(HtmlTextWriterAttribute.Value, iPage.ToString());
             objWriter.RenderBeginTag(HtmlTextWriterTag.Input);
             objWriter.RenderEndTag();
             objWriter.RenderEndTag();

@@ -1,5 +1,3 @@
-using System;
-using System.Globalization;
 using System.Web.UI;
 
 using Dot.StreamObject;
@@ -17,20 +15,14 @@ namespace Ixlelin.Framework.UI
         public string Title
         {
             get { return _Title; }
-            set { _Title = value ?? ""; }
+            set { _Title = value; }
         }
 
         internal override void RenderInput(HtmlTextWriter objWriter, bool bEditable, StreamContext objTrans)
         {
-            string cValue = Text;
-            DateTime objDate;
-            if (DateTime.TryParse(Text, CultureInfo.InvariantCulture, DateTimeStyles.None, out objDate))
-            {
-                cValue = objDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-            }
             objWriter.AddAttribute(HtmlTextWriterAttribute.Type, "date");
             AddAttributes(objWriter, bEditable);
-            objWriter.AddAttribute(HtmlTextWriterAttribute.Value, cValue, true);
+            objWriter.AddAttribute(HtmlTextWriterAttribute.Value, Text, true);
             if (Title != "")
             {
                 objWriter.AddAttribute(HtmlTextWriterAttribute.Title, Title, true);

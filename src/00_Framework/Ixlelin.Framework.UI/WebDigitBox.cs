@@ -5,9 +5,5 @@ namespace Ixlelin.Framework.UI
     /// </summary>
     public class WebDigitBox : AComponent
     {
-        internal override string InputMode
-        {
-            get { return "numeric"; }
-        }
     }
 }

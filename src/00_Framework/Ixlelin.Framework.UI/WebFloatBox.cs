@@ -5,9 +5,5 @@ namespace Ixlelin.Framework.UI
     /// </summary>
     public class WebFloatBox : AComponent
     {
-        internal override string InputMode
-        {
-            get { return "decimal"; }
-        }
     }
 }

@@ -12,14 +12,13 @@ namespace Ixlelin.Framework.UI
         private string _UGET_CODE = "";
         private StreamContext _Trans;
         private string _DbName = "";
-        private string _Name = "Txt_Quick_Lookup";
         private string _Text = "";
         private WebOption _XWebOption;
 
         public string UGET_CODE
         {
             get { return _UGET_CODE; }
-            set { _UGET_CODE = value ?? ""; }
+            set { _UGET_CODE = value; }
         }
         public StreamContext Trans
         {
@@ -29,19 +28,18 @@ namespace Ixlelin.Framework.UI
         public string DbName
         {
             get { return _DbName; }
-            set { _DbName = value ?? ""; }
+            set { _DbName = value; }
         }
         // the posted name of the text box
         public string Name
         {
-            get { return _Name; }
-            set { _Name = value ?? ""; }
+            get { return "Txt_Quick_Lookup"; }
         }
         // the text to find
         public string Text
         {
             get { return _Text; }
-            set { _Text = value ?? ""; }
+            set { _Text = value; }
         }
         // the column to search
         public WebOption XWebOption
@@ -52,20 +50,10 @@ namespace Ixlelin.Framework.UI
 
         internal void Render(HtmlTextWriter objWriter, string cViewStatus, string cFindCaption)
         {
-            bool bView = AComponent.ViewStatus(cViewStatus) == "VIEW";
+            bool bView = cViewStatus == "VIEW";
             objWriter.AddAttribute(HtmlTextWriterAttribute.Class, "ZZLookup");
             objWriter.RenderBeginTag(HtmlTextWriterTag.Div);
-            if (XWebOption != null)
-            {
-                if (XWebOption.IsHidden)
-                {
-                    XWebOption.RenderHidden(objWriter);
-                }
-                else
-                {
-                    XWebOption.RenderInput(objWriter, XWebOption.IsEditable(cViewStatus), Trans);
-                }
-            }
+            XWebOption.Render(objWriter);
             objWriter.AddAttribute(HtmlTextWriterAttribute.Type, "text");
             objWriter.AddAttribute(HtmlTextWriterAttribute.Name, Name);
             objWriter.AddAttribute(HtmlTextWriterAttribute.Id, Name);

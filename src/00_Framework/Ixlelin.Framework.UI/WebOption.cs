@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Web.UI;
 
-using Dot.StreamObject;
-
 namespace Ixlelin.Framework.UI
 {
     /// <summary>
@@ -14,38 +12,23 @@ namespace Ixlelin.Framework.UI
 
         public void Add(string cValue, string cCaption)
         {
-            _Items.Add(new KeyValuePair<string, string>(cValue ?? "", cCaption ?? ""));
+            _Items.Add(new KeyValuePair<string, string>(cValue, cCaption));
         }
 
-        // hidden: Text, or the first value when Text is empty
-        internal override void RenderHidden(HtmlTextWriter objWriter)
+        // hidden: Text, or the first value when Text is empty; else a select
+        internal void Render(HtmlTextWriter objWriter)
         {
-            string cText = Text;
-            if (cText == "" && _Items.Count > 0)
+            if (IsHidden)
             {
-                cText = _Items[0].Key;
+                if (Text == "")
+                {
+                    Text = _Items[0].Key;
+                }
+                RenderHidden(objWriter);
+                return;
             }
-            objWriter.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
             objWriter.AddAttribute(HtmlTextWriterAttribute.Name, Name);
             objWriter.AddAttribute(HtmlTextWriterAttribute.Id, Name);
-            objWriter.AddAttribute(HtmlTextWriterAttribute.Value, cText, true);
-            objWriter.RenderBeginTag(HtmlTextWriterTag.Input);
-            objWriter.RenderEndTag();
-        }
-
-        // a select; not editable: disabled, its value posted by a hidden input
-        internal override void RenderInput(HtmlTextWriter objWriter, bool bEditable, StreamContext objTrans)
-        {
-            if (bEditable)
-            {
-                objWriter.AddAttribute(HtmlTextWriterAttribute.Name, Name);
-                objWriter.AddAttribute(HtmlTextWriterAttribute.Id, Name);
-            }
-            else
-            {
-                RenderHidden(objWriter);
-                objWriter.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
-            }
             objWriter.RenderBeginTag(HtmlTextWriterTag.Select);
             foreach (KeyValuePair<string, string> objItem in _Items)
             {

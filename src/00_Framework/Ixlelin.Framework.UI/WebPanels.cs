@@ -18,7 +18,7 @@ namespace Ixlelin.Framework.UI
 
         public void setValue(string cUID, string cKey, VContexts objContexts)
         {
-            this[cUID, cKey] = objContexts == null ? "" : objContexts.Serialize();
+            this[cUID, cKey] = objContexts.Serialize();
         }
 
         // an empty VContexts when absent

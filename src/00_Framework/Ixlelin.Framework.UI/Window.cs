@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Web;
 using System.Web.UI;
 
@@ -24,10 +25,10 @@ namespace Ixlelin.Framework.UI
         private const string SCRIPT =
             "function ZZPost(cArgs,cStatus,cOpts){var f=document.forms['ZZForm'];"
             + "f.elements['ZZEventArgs'].value=cArgs;f.elements['ZZEventStatus'].value=cStatus;"
-            + "f.elements['ZZEventOpts'].value=cOpts||'';f.submit();}\n"
+            + "f.elements['ZZEventOpts'].value=cOpts;f.submit();}\n"
             + "function ZZPage(cName,iPage){document.forms['ZZForm'].elements[cName+'_PAGE'].value=iPage;ZZPost('RETRIEVE;','VIEW','');}\n"
-            + "function RefreshData(cUget,cMode,cField){var f=document.getElementById(cField);if(!f)return;"
-            + "var l=document.getElementById(cField+'_list');var ok=f.value==''||!l;"
+            + "function RefreshData(cUget,cMode,cField){var f=document.getElementById(cField);"
+            + "var l=document.getElementById(cField+'_list');var ok=f.value=='';"
             + "for(var i=0;!ok&&i<l.options.length;i++){ok=l.options[i].value==f.value;}"
             + "f.classList.toggle('ZZBad',!ok);f.title=ok?'':ZZDataNotFd;}\n";
 
@@ -44,8 +45,8 @@ namespace Ixlelin.Framework.UI
         private string _Template = "";
         private string _VIEW_STATUS_CODE = "";
         private string _VIEW_STAGEU_CODE = "";
-        private XStatus _WindowsStatus = new XStatus();
-        private List<LogisticException> _Exceptions = new List<LogisticException>();
+        private XStatus _WindowsStatus;
+        private List<LogisticException> _Exceptions;
 
         public StreamContext Trans
         {
@@ -55,51 +56,51 @@ namespace Ixlelin.Framework.UI
         public string DbName
         {
             get { return _DbName; }
-            set { _DbName = value ?? ""; }
+            set { _DbName = value; }
         }
         public string ZZLiveBlock
         {
             get { return _ZZLiveBlock; }
-            set { _ZZLiveBlock = value ?? ""; }
+            set { _ZZLiveBlock = value; }
         }
         public string LOGON_LANG
         {
             get { return _LOGON_LANG; }
-            set { _LOGON_LANG = value ?? ""; }
+            set { _LOGON_LANG = value; }
         }
         // the screen: its caption lbl_<UID_CODE>, the form posts to <UID_CODE>.ashx
         public string UID_CODE
         {
             get { return _UID_CODE; }
-            set { _UID_CODE = value ?? ""; }
+            set { _UID_CODE = value; }
         }
         public string Template
         {
             get { return _Template; }
-            set { _Template = value ?? ""; }
+            set { _Template = value; }
         }
         // the view status ("" counts as VIEW)
         public string VIEW_STATUS_CODE
         {
             get { return _VIEW_STATUS_CODE; }
-            set { _VIEW_STATUS_CODE = value ?? ""; }
+            set { _VIEW_STATUS_CODE = value; }
         }
         public string VIEW_STAGEU_CODE
         {
             get { return _VIEW_STAGEU_CODE; }
-            set { _VIEW_STAGEU_CODE = value ?? ""; }
+            set { _VIEW_STAGEU_CODE = value; }
         }
         // the state fields written back as hidden inputs
         public XStatus WindowsStatus
         {
             get { return _WindowsStatus; }
-            set { _WindowsStatus = value ?? new XStatus(); }
+            set { _WindowsStatus = value; }
         }
         // the messages shown on the page
         public List<LogisticException> Exceptions
         {
             get { return _Exceptions; }
-            set { _Exceptions = value ?? new List<LogisticException>(); }
+            set { _Exceptions = value; }
         }
 
         public void AddPanels(WebPanels objPanels)
@@ -127,51 +128,38 @@ namespace Ixlelin.Framework.UI
         public void OnInit(HttpContext objHttpContext)
         {
             // unvalidated: free text may hold "<"; the page encodes every value it writes
-            UnvalidatedRequestValues objRequest = objHttpContext.Request.Unvalidated;
-            if (_XForm != null)
+            NameValueCollection objForm = objHttpContext.Request.Unvalidated.Form;
+            foreach (AComponent objComponent in _XForm.Objects)
             {
-                foreach (AComponent objComponent in _XForm.Objects)
+                if (objForm[objComponent.Name] != null)
                 {
-                    if (objComponent.Name != "" && objRequest.Form[objComponent.Name] != null)
-                    {
-                        objComponent.Text = objRequest.Form[objComponent.Name];
-                    }
+                    objComponent.Text = objForm[objComponent.Name];
                 }
             }
-            if (_WebLookup != null)
+            if (objForm[_WebLookup.Name] != null)
             {
-                if (objRequest.Form[_WebLookup.Name] != null)
-                {
-                    _WebLookup.Text = objRequest.Form[_WebLookup.Name];
-                }
-                if (_WebLookup.XWebOption != null && objRequest.Form[_WebLookup.XWebOption.Name] != null)
-                {
-                    _WebLookup.XWebOption.Text = objRequest.Form[_WebLookup.XWebOption.Name];
-                }
+                _WebLookup.Text = objForm[_WebLookup.Name];
             }
-            if (_Panels != null && objRequest.Form["ZZPanels"] != null)
+            if (objForm[_WebLookup.XWebOption.Name] != null)
             {
-                _Panels.Parse(objRequest.Form["ZZPanels"]);
+                _WebLookup.XWebOption.Text = objForm[_WebLookup.XWebOption.Name];
+            }
+            if (objForm["ZZPanels"] != null)
+            {
+                _Panels.Parse(objForm["ZZPanels"]);
             }
         }
 
         public void Render(HtmlTextWriter objWriter)
         {
-            string cViewStatus = AComponent.ViewStatus(VIEW_STATUS_CODE);
+            string cViewStatus = VIEW_STATUS_CODE == "" ? "VIEW" : VIEW_STATUS_CODE;
             ZZCaptions objCaptions = new ZZCaptions();
             objCaptions.DbName = DbName;
             objCaptions.LoadCaption();
 
             objWriter.WriteLine("<!DOCTYPE html>");
-            if (LOGON_LANG != "")
-            {
-                objWriter.AddAttribute("lang", LOGON_LANG, true);
-            }
             objWriter.RenderBeginTag(HtmlTextWriterTag.Html);
             objWriter.RenderBeginTag(HtmlTextWriterTag.Head);
-            objWriter.AddAttribute("charset", "utf-8");
-            objWriter.RenderBeginTag(HtmlTextWriterTag.Meta);
-            objWriter.RenderEndTag();
             objWriter.RenderBeginTag(HtmlTextWriterTag.Title);
             objWriter.WriteEncodedText(objCaptions.Caption(UID_CODE, "lbl_" + UID_CODE));
             objWriter.RenderEndTag();
@@ -179,7 +167,8 @@ namespace Ixlelin.Framework.UI
             objWriter.Write(CSS);
             objWriter.RenderEndTag();
             objWriter.RenderBeginTag(HtmlTextWriterTag.Script);
-            objWriter.Write("var ZZDataNotFd='" + AComponent.JsText(objCaptions.Caption(UID_CODE, "DataNotFd")) + "';\n" + SCRIPT);
+            // RefreshData's message
+            objWriter.Write("var ZZDataNotFd='" + objCaptions.Caption("DataNotFd").Replace("\\", "\\\\").Replace("'", "\\'") + "';\n" + SCRIPT);
             objWriter.RenderEndTag();
             objWriter.RenderEndTag();
 
@@ -190,22 +179,13 @@ namespace Ixlelin.Framework.UI
             objWriter.AddAttribute("action", UID_CODE + ".ashx", true);
             objWriter.RenderBeginTag(HtmlTextWriterTag.Form);
             RenderStatus(objWriter);
-            if (_WebBTNS != null)
-            {
-                _WebBTNS.Render(objWriter, cViewStatus, UID_CODE, objCaptions);
-            }
-            if (_WebLookup != null)
-            {
-                _WebLookup.Render(objWriter, cViewStatus, objCaptions.Caption(UID_CODE, "lbl_Find"));
-            }
-            if (_XForm != null)
-            {
-                _XForm.Render(objWriter, cViewStatus, Trans);
-            }
+            _WebBTNS.Render(objWriter, cViewStatus, objCaptions);
+            _WebLookup.Render(objWriter, cViewStatus, objCaptions.Caption(UID_CODE, "lbl_Find"));
+            _XForm.Render(objWriter, cViewStatus, Trans);
             RenderExceptions(objWriter, objCaptions);
-            if (_WxfPanel != null && _WxfPanel.IsRender)
+            if (_WxfPanel.IsRender)
             {
-                _WxfPanel.Render(objWriter, objCaptions);
+                _WxfPanel.Render(objWriter, cViewStatus, objCaptions);
             }
             objWriter.RenderEndTag();
             objWriter.RenderEndTag();
@@ -226,20 +206,9 @@ namespace Ixlelin.Framework.UI
                 {
                     cValue = "1";
                 }
-                else if (cKey == "ZZLiveBlock" && ZZLiveBlock != "")
-                {
-                    cValue = ZZLiveBlock;
-                }
-                else if (cKey == "LOGON_LANG" && LOGON_LANG != "")
-                {
-                    cValue = LOGON_LANG;
-                }
                 RenderHidden(objWriter, cKey, cValue);
             }
-            if (_Panels != null)
-            {
-                RenderHidden(objWriter, "ZZPanels", _Panels.Serialize());
-            }
+            RenderHidden(objWriter, "ZZPanels", _Panels.Serialize());
         }
 
         private void RenderHidden(HtmlTextWriter objWriter, string cName, string cValue)

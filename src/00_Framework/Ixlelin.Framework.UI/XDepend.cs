@@ -17,7 +17,7 @@ namespace Ixlelin.Framework.UI
         public string UID_CODE
         {
             get { return _UID_CODE; }
-            set { _UID_CODE = value ?? ""; }
+            set { _UID_CODE = value; }
         }
         public StreamContext Trans
         {
@@ -31,7 +31,6 @@ namespace Ixlelin.Framework.UI
 
         public void Process()
         {
-            _Depends = new List<VContexts>();
             foreach (Dictionary<string, string> objRow in Trans.Select(
                 "SELECT UID_CODE, FIELD_NAME, DEPEND_NAME FROM ZZXDEPEND WHERE UID_CODE = @p0", UID_CODE))
             {

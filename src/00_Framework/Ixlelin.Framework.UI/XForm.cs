@@ -21,12 +21,12 @@ namespace Ixlelin.Framework.UI
         public string UID_CODE
         {
             get { return _UID_CODE; }
-            set { _UID_CODE = value ?? ""; }
+            set { _UID_CODE = value; }
         }
         public string DbName
         {
             get { return _DbName; }
-            set { _DbName = value ?? ""; }
+            set { _DbName = value; }
         }
 
         // a field (posted)
@@ -44,7 +44,7 @@ namespace Ixlelin.Framework.UI
         // the fields' dependencies (kept)
         public void AddXDepend(List<VContexts> objDepends)
         {
-            _Depends = objDepends ?? new List<VContexts>();
+            _Depends = objDepends;
         }
 
         // the fields, for the posted values
@@ -68,10 +68,6 @@ namespace Ixlelin.Framework.UI
         // rows of caption + input cells; a new row at NEW_LINE
         private void RenderTable(HtmlTextWriter objWriter, string cClass, List<AComponent> objList, string cViewStatus, StreamContext objTrans)
         {
-            if (objList.Count == 0)
-            {
-                return;
-            }
             objWriter.AddAttribute(HtmlTextWriterAttribute.Class, cClass);
             objWriter.RenderBeginTag(HtmlTextWriterTag.Table);
             bool bRow = false;
@@ -85,10 +81,6 @@ namespace Ixlelin.Framework.UI
                     }
                     objWriter.RenderBeginTag(HtmlTextWriterTag.Tr);
                     bRow = true;
-                }
-                if (objComponent.ROWSPAN > 1)
-                {
-                    objWriter.AddAttribute(HtmlTextWriterAttribute.Rowspan, objComponent.ROWSPAN.ToString());
                 }
                 objWriter.RenderBeginTag(HtmlTextWriterTag.Th);
                 objWriter.WriteEncodedText(objComponent.Caption);
@@ -105,12 +97,8 @@ namespace Ixlelin.Framework.UI
                 {
                     objWriter.AddAttribute(HtmlTextWriterAttribute.Colspan, objComponent.COLSPAN.ToString());
                 }
-                if (objComponent.ROWSPAN > 1)
-                {
-                    objWriter.AddAttribute(HtmlTextWriterAttribute.Rowspan, objComponent.ROWSPAN.ToString());
-                }
                 objWriter.RenderBeginTag(HtmlTextWriterTag.Td);
-                objComponent.RenderInput(objWriter, objComponent.IsEditable(cViewStatus), objTrans);
+                objComponent.RenderInput(objWriter, AComponent.InList(objComponent.STATUS_CODE, cViewStatus), objTrans);
                 objWriter.RenderEndTag();
             }
             objWriter.RenderEndTag();   // the last row

@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Web;
 
 namespace Ixlelin.Framework.UI
@@ -11,39 +11,19 @@ namespace Ixlelin.Framework.UI
         private static readonly string[] STATUS_KEYS = { "ZZLiveBlock", "LOGON_LANG", "ZZEventArgs", "ZZEventStatus",
             "ZZEventStage", "ZZEventOpts", "ZZVIEW_STATUS_CODE", "ZZVIEW_STAGEU_CODE", "IsPostBack" };
 
-        private List<string> _Keys = new List<string>();
-        private Dictionary<string, string> _Values = new Dictionary<string, string>();
-
-        public XStatus()
-        {
-            foreach (string cKey in STATUS_KEYS)
-            {
-                this[cKey] = "";
-            }
-        }
+        // in the order the keys were added
+        private NameValueCollection _Values = new NameValueCollection();
 
         // "" when absent; setting a new key adds it
         public string this[string cKey]
         {
-            get
-            {
-                string cValue;
-                return cKey != null && _Values.TryGetValue(cKey, out cValue) ? cValue : "";
-            }
-            set
-            {
-                if (!_Values.ContainsKey(cKey))
-                {
-                    _Keys.Add(cKey);
-                }
-                _Values[cKey] = value ?? "";
-            }
+            get { return _Values[cKey] ?? ""; }
+            set { _Values[cKey] = value; }
         }
 
-        // the keys in the order they were added
-        public List<string> Keys
+        public string[] Keys
         {
-            get { return new List<string>(_Keys); }
+            get { return _Values.AllKeys; }
         }
 
         public void OnInit(HttpContext objHttpContext)

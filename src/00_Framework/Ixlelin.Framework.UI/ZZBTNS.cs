@@ -22,18 +22,18 @@ namespace Ixlelin.Framework.UI
         public string BTNS_CODE
         {
             get { return _BTNS_CODE; }
-            set { _BTNS_CODE = value ?? ""; }
+            set { _BTNS_CODE = value; }
         }
         public string UID_CODE
         {
             get { return _UID_CODE; }
-            set { _UID_CODE = value ?? ""; }
+            set { _UID_CODE = value; }
         }
-        // only the buttons of this class, when set
+        // only the buttons of this class
         public string BTN_CLASS_CODE
         {
             get { return _BTN_CLASS_CODE; }
-            set { _BTN_CLASS_CODE = value ?? ""; }
+            set { _BTN_CLASS_CODE = value; }
         }
         public StreamContext Trans
         {
@@ -44,12 +44,12 @@ namespace Ixlelin.Framework.UI
         public string DATA_STATUS_CODE
         {
             get { return _DATA_STATUS_CODE; }
-            set { _DATA_STATUS_CODE = value ?? ""; }
+            set { _DATA_STATUS_CODE = value; }
         }
         public string VIEW_STAGEU_CODE
         {
             get { return _VIEW_STAGEU_CODE; }
-            set { _VIEW_STAGEU_CODE = value ?? ""; }
+            set { _VIEW_STAGEU_CODE = value; }
         }
         // the buttons in ORDINAL order; null when there is none
         public List<VContexts> BTNS
@@ -59,35 +59,23 @@ namespace Ixlelin.Framework.UI
 
         public void Process()
         {
-            _BTNS = null;
             List<object> objArgs = new List<object>();
             List<string> objParams = new List<string>();
             foreach (string cCode in BTNS_CODE.Split(';'))
             {
-                if (cCode.Trim() != "")
-                {
-                    objParams.Add("@p" + objArgs.Count);
-                    objArgs.Add(cCode.Trim());
-                }
+                objParams.Add("@p" + objArgs.Count);
+                objArgs.Add(cCode);
             }
-            if (objArgs.Count == 0)
-            {
-                return;
-            }
-            string cSQL = "SELECT * FROM ZZBTNS WHERE BTNS_CODE IN (" + string.Join(", ", objParams) + ")";
-            if (BTN_CLASS_CODE != "")
-            {
-                cSQL += " AND BTN_CLASS_CODE = @p" + objArgs.Count;
-                objArgs.Add(BTN_CLASS_CODE);
-            }
-            cSQL += " ORDER BY ORDINAL";
+            objArgs.Add(BTN_CLASS_CODE);
+            string cSQL = "SELECT * FROM ZZBTNS WHERE BTNS_CODE IN (" + string.Join(", ", objParams) + ")"
+                + " AND BTN_CLASS_CODE = @p" + objParams.Count + " ORDER BY ORDINAL";
 
             List<VContexts> objList = new List<VContexts>();
             foreach (Dictionary<string, string> objRow in Trans.Select(cSQL, objArgs.ToArray()))
             {
                 VContexts objButton = new VContexts(objRow);
                 string cDataStatus = objButton.getValue("DATA_STATUS_CODE");
-                bool bEnabled = cDataStatus.Trim() == "" || AComponent.InList(cDataStatus, DATA_STATUS_CODE);
+                bool bEnabled = cDataStatus == "" || AComponent.InList(cDataStatus, DATA_STATUS_CODE);
                 objButton.setValue("ENABLED", bEnabled ? "Y" : "N");
                 objList.Add(objButton);
             }

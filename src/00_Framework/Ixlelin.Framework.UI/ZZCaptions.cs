@@ -10,28 +10,21 @@ namespace Ixlelin.Framework.UI
     public class ZZCaptions
     {
         private string _DbName = "";
-        private bool _Loaded = false;
         private Dictionary<string, string> _Captions = new Dictionary<string, string>();
 
         public string DbName
         {
             get { return _DbName; }
-            set { _DbName = value ?? ""; }
+            set { _DbName = value; }
         }
 
-        // reads the captions once
         public void LoadCaption()
         {
-            if (_Loaded)
-            {
-                return;
-            }
             StreamContext objTrans = new StreamContext(DbName);
             foreach (Dictionary<string, string> objRow in objTrans.Select("SELECT UID_CODE, LABEL_ID, CAPTION FROM ZZCAPTION"))
             {
                 _Captions[objRow["UID_CODE"] + "\n" + objRow["LABEL_ID"]] = objRow["CAPTION"];
             }
-            _Loaded = true;
         }
 
         public string Caption(string cUID, string cLabel)
@@ -52,7 +45,7 @@ namespace Ixlelin.Framework.UI
             {
                 return cCaption;
             }
-            return cLabel ?? "";
+            return cLabel;
         }
     }
 }

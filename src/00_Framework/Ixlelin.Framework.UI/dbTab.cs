@@ -14,7 +14,7 @@ namespace Ixlelin.Framework.UI
         public string UID_CODE
         {
             get { return _UID_CODE; }
-            set { _UID_CODE = value ?? ""; }
+            set { _UID_CODE = value; }
         }
         public StreamContext Trans
         {

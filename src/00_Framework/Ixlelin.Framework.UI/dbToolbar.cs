@@ -16,12 +16,12 @@ namespace Ixlelin.Framework.UI
         public string BTNS_CODE
         {
             get { return _BTNS_CODE; }
-            set { _BTNS_CODE = value ?? ""; }
+            set { _BTNS_CODE = value; }
         }
         public string UID_CODE
         {
             get { return _UID_CODE; }
-            set { _UID_CODE = value ?? ""; }
+            set { _UID_CODE = value; }
         }
         public StreamContext Trans
         {
@@ -31,7 +31,7 @@ namespace Ixlelin.Framework.UI
         public string DATA_STATUS_CODE
         {
             get { return _DATA_STATUS_CODE; }
-            set { _DATA_STATUS_CODE = value ?? ""; }
+            set { _DATA_STATUS_CODE = value; }
         }
         public WebBTNS XWebBTNS
         {
@@ -47,7 +47,6 @@ namespace Ixlelin.Framework.UI
             objZZBTNS.Trans = Trans;
             objZZBTNS.DATA_STATUS_CODE = DATA_STATUS_CODE;
             objZZBTNS.Process();
-            _XWebBTNS = new WebBTNS();
             if (objZZBTNS.BTNS != null)
             {
                 _XWebBTNS.BTNS = objZZBTNS.BTNS;

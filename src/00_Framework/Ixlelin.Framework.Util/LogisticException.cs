@@ -7,31 +7,28 @@ namespace Ixlelin.Framework.Util
     /// </summary>
     public class LogisticException : Exception
     {
-        private string _Name = "";
-        private string _Logistic = "";
-        private string _Refx = "";
+        private string _Name;
+        private string _Logistic;
+        private string _Refx;
 
         public LogisticException(string cName, string cLogistic, string cRefx) : base(cLogistic)
         {
-            _Name = cName ?? "";
-            _Logistic = cLogistic ?? "";
-            _Refx = cRefx ?? "";
+            _Name = cName;
+            _Logistic = cLogistic;
+            _Refx = cRefx;
         }
 
         public string Name
         {
             get { return _Name; }
-            set { _Name = value; }
         }
         public string Logistic
         {
             get { return _Logistic; }
-            set { _Logistic = value; }
         }
         public string Refx
         {
             get { return _Refx; }
-            set { _Refx = value; }
         }
     }
 }

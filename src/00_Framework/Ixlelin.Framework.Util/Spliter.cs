@@ -9,15 +9,15 @@ namespace Ixlelin.Framework.Util
     /// </summary>
     public class Spliter
     {
-        private string _Text = "";
-        private char _Separator = '|';
-        private char _Separatorb = '=';
-        private bool _DecodeBase64 = false;
+        private string _Text;
+        private char _Separator;
+        private char _Separatorb;
+        private bool _DecodeBase64;
         private Dictionary<string, string> _Values = new Dictionary<string, string>();
 
         public Spliter(string cText)
         {
-            _Text = cText ?? "";
+            _Text = cText;
         }
 
         // between the pieces
@@ -44,45 +44,17 @@ namespace Ixlelin.Framework.Util
             get
             {
                 string cValue;
-                if (cKey != null && _Values.TryGetValue(cKey, out cValue))
-                {
-                    return cValue;
-                }
-                return "";
+                return _Values.TryGetValue(cKey, out cValue) ? cValue : "";
             }
         }
 
         public void Split()
         {
-            _Values.Clear();
             foreach (string cPiece in _Text.Split(Separator))
             {
-                if (cPiece == "")
-                {
-                    continue;
-                }
-                string cPair = cPiece;
-                if (DecodeBase64)
-                {
-                    try
-                    {
-                        cPair = Encoding.UTF8.GetString(Convert.FromBase64String(cPiece));
-                    }
-                    catch (FormatException)
-                    {
-                        // not base64 (a tampered post): the piece is left out
-                        continue;
-                    }
-                }
+                string cPair = DecodeBase64 ? Encoding.UTF8.GetString(Convert.FromBase64String(cPiece)) : cPiece;
                 int iAt = cPair.IndexOf(Separatorb);
-                if (iAt < 0)
-                {
-                    _Values[cPair] = "";
-                }
-                else
-                {
-                    _Values[cPair.Substring(0, iAt)] = cPair.Substring(iAt + 1);
-                }
+                _Values[cPair.Substring(0, iAt)] = cPair.Substring(iAt + 1);
             }
         }
     }

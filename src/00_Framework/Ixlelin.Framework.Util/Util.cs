@@ -9,7 +9,7 @@ namespace Ixlelin.Framework.Util
     {
         public static bool IsNullOrEmpty(string cText)
         {
-            return cText == null || cText.Trim() == "";
+            return string.IsNullOrWhiteSpace(cText);
         }
 
         public static bool IsNullOrEmpty(DateTime objDate)

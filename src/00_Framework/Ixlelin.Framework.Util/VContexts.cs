@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
-using System.Text;
 
 namespace Ixlelin.Framework.Util
 {
@@ -10,22 +8,17 @@ namespace Ixlelin.Framework.Util
     /// </summary>
     public class VContexts
     {
-        private Dictionary<string, string> _Values = new Dictionary<string, string>();
+        private Dictionary<string, string> _Values;
 
         public VContexts()
         {
+            _Values = new Dictionary<string, string>();
         }
 
         // a row of StreamContext.Select
         public VContexts(Dictionary<string, string> objRow)
         {
-            if (objRow != null)
-            {
-                foreach (KeyValuePair<string, string> objPair in objRow)
-                {
-                    setValue(objPair.Key, objPair.Value);
-                }
-            }
+            _Values = new Dictionary<string, string>(objRow);
         }
 
         // "" when absent
@@ -43,28 +36,19 @@ namespace Ixlelin.Framework.Util
         public string getValue(string cName)
         {
             string cValue;
-            if (cName != null && _Values.TryGetValue(cName, out cValue))
-            {
-                return cValue;
-            }
-            return "";
+            return _Values.TryGetValue(cName, out cValue) ? cValue : "";
         }
 
         // blank or bad → 0
         public int getInteger(string cName)
         {
-            int iValue;
-            if (int.TryParse(getValue(cName).Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out iValue))
-            {
-                return iValue;
-            }
-            return 0;
+            return new XConvert().ToInt(getValue(cName));
         }
 
         // Y, YES, 1, TRUE (any case) → true
         public bool getBoolean(string cName)
         {
-            switch (getValue(cName).Trim().ToUpperInvariant())
+            switch (getValue(cName).ToUpperInvariant())
             {
                 case "Y":
                 case "YES":
@@ -78,44 +62,27 @@ namespace Ixlelin.Framework.Util
 
         public void setValue(string cName, string cValue)
         {
-            _Values[cName ?? ""] = cValue ?? "";
+            _Values[cName] = cValue;
         }
 
         // url-encoded k=v&k=v
         public string Serialize()
         {
-            StringBuilder objText = new StringBuilder();
+            List<string> objPairs = new List<string>();
             foreach (KeyValuePair<string, string> objPair in _Values)
             {
-                if (objText.Length > 0)
-                {
-                    objText.Append('&');
-                }
-                objText.Append(Uri.EscapeDataString(objPair.Key));
-                objText.Append('=');
-                objText.Append(Uri.EscapeDataString(objPair.Value));
+                objPairs.Add(Uri.EscapeDataString(objPair.Key) + "=" + Uri.EscapeDataString(objPair.Value));
             }
-            return objText.ToString();
+            return string.Join("&", objPairs);
         }
 
         public static VContexts Parse(string cText)
         {
             VContexts objContexts = new VContexts();
-            foreach (string cPair in (cText ?? "").Split('&'))
+            foreach (string cPair in cText.Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
             {
-                if (cPair == "")
-                {
-                    continue;
-                }
                 int iAt = cPair.IndexOf('=');
-                if (iAt < 0)
-                {
-                    objContexts.setValue(Uri.UnescapeDataString(cPair), "");
-                }
-                else
-                {
-                    objContexts.setValue(Uri.UnescapeDataString(cPair.Substring(0, iAt)), Uri.UnescapeDataString(cPair.Substring(iAt + 1)));
-                }
+                objContexts.setValue(Uri.UnescapeDataString(cPair.Substring(0, iAt)), Uri.UnescapeDataString(cPair.Substring(iAt + 1)));
             }
             return objContexts;
         }

@@ -27,18 +27,10 @@ namespace Ixlelin.Framework.Util
         // a value as the page shows it: dates as yyyy-MM-dd, decimals without trailing zeros
         public string ToString(object objValue)
         {
-            if (objValue == null || objValue is DBNull)
-            {
-                return "";
-            }
             if (objValue is DateTime)
             {
                 DateTime objDate = (DateTime)objValue;
-                if (objDate == DateTime.MinValue)
-                {
-                    return "";
-                }
-                return objDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+                return objDate == DateTime.MinValue ? "" : objDate.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             }
             if (objValue is decimal)
             {
@@ -51,43 +43,30 @@ namespace Ixlelin.Framework.Util
         public int ToInt(string cText)
         {
             int iValue;
-            if (int.TryParse((cText ?? "").Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out iValue))
-            {
-                return iValue;
-            }
-            return 0;
+            int.TryParse(cText, NumberStyles.Integer, CultureInfo.InvariantCulture, out iValue);
+            return iValue;
         }
 
         // blank or bad → 0
         public decimal ToDecimal(string cText)
         {
             decimal objValue;
-            if (decimal.TryParse((cText ?? "").Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out objValue))
-            {
-                return objValue;
-            }
-            return 0;
+            decimal.TryParse(cText, NumberStyles.Number, CultureInfo.InvariantCulture, out objValue);
+            return objValue;
         }
 
         // blank or bad → DateTime.MinValue
         public DateTime ToDateTime(string cText)
         {
             DateTime objValue;
-            if (DateTime.TryParse((cText ?? "").Trim(), CultureInfo.InvariantCulture, DateTimeStyles.None, out objValue))
-            {
-                return objValue;
-            }
-            return DateTime.MinValue;
+            DateTime.TryParse(cText, CultureInfo.InvariantCulture, DateTimeStyles.None, out objValue);
+            return objValue;
         }
 
         // "yyyy-MM-dd HH:mm:ss", "" for DateTime.MinValue
         public string ToDateTimeString(DateTime objDate)
         {
-            if (objDate == DateTime.MinValue)
-            {
-                return "";
-            }
-            return objDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            return objDate == DateTime.MinValue ? "" : objDate.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
     }
 }

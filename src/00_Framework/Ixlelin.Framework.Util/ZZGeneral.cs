@@ -13,24 +13,19 @@ namespace Ixlelin.Framework.Util
         // UTF-8 text as base64
         public static string Base64Encoder(string cText)
         {
-            return Convert.ToBase64String(Encoding.UTF8.GetBytes(cText ?? ""));
+            return Convert.ToBase64String(Encoding.UTF8.GetBytes(cText));
         }
 
-        // the current request's value (query string, form, ...), "" when absent or outside a request
+        // the current request's value (query string, form, ...), "" when absent
         public static string XRequest(string cName)
         {
-            HttpContext objHttpContext = HttpContext.Current;
-            if (objHttpContext == null)
-            {
-                return "";
-            }
-            return objHttpContext.Request[cName] ?? "";
+            return HttpContext.Current.Request[cName] ?? "";
         }
 
         // appSettings "DbName": the name of the connection string
         public static string DbName()
         {
-            return ConfigurationManager.AppSettings["DbName"] ?? "";
+            return ConfigurationManager.AppSettings["DbName"];
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Ixlelin.Framework.Util
 
         public static void Error(string cFile, Exception objException)
         {
-            Write(cFile, "ERROR " + (objException == null ? "" : objException.ToString()));
+            Write(cFile, "ERROR " + objException);
         }
 
         public static void Error(string cFile, string cText)
