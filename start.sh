@@ -12,7 +12,7 @@ RUN=${TMPDIR:-/tmp}/ixlelin-$PORT
 dotnet build src/Ixlelin.csproj -c Release -o web/bin -nologo -v quiet
 mkdir -p web/App_Data "$RUN"
 if [ ! -f web/App_Data/ixlelin.db ]; then
-    cat db/*.sql | sqlite3 web/App_Data/ixlelin.db
+    cat db/*.sql | sqlite3 web/App_Data/ixlelin.db > /dev/null
 fi
 
 cat > "$RUN/nginx.conf" <<CONF
