@@ -19,7 +19,7 @@ namespace Dot.StreamObject
         private bool _Writeable = false;
         private SqliteConnection _Connection;
         private SqliteTransaction _Transaction;
-        private Dictionary<string, List<string>> _PrimaryKeys = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
+        private Dictionary<string, List<string>> _PrimaryKeys = new Dictionary<string, List<string>>();
 
         public StreamContext(string cDbName)
         {
@@ -100,13 +100,8 @@ namespace Dot.StreamObject
             string cTableName;
             List<PropertyInfo> objProperties = MappedProperties(objCriteria.EntityType, out cTableName);
 
-            List<string> objColumns = new List<string>();
-            foreach (PropertyInfo objProperty in objProperties)
-            {
-                objColumns.Add(QuoteName(Mapping(objProperty).ColumnName));
-            }
             List<object> objArgs = new List<object>();
-            string cSQL = "SELECT " + string.Join(", ", objColumns) + " FROM " + QuoteName(cTableName) + objCriteria.ToSql(objArgs);
+            string cSQL = "SELECT " + ColumnList(objProperties) + " FROM " + QuoteName(cTableName) + objCriteria.ToSql(objArgs);
 
             List<string> objNames;
             List<object[]> objRows = ReadRows(cSQL, objArgs, 0, out objNames);
@@ -148,13 +143,8 @@ namespace Dot.StreamObject
             string cTableName;
             List<PropertyInfo> objProperties = MappedProperties(objEntity.GetType(), out cTableName);
 
-            List<string> objColumns = new List<string>();
-            foreach (PropertyInfo objProperty in objProperties)
-            {
-                objColumns.Add(QuoteName(Mapping(objProperty).ColumnName));
-            }
             List<object> objArgs = new List<object>();
-            string cSQL = "SELECT " + string.Join(", ", objColumns) + " FROM " + QuoteName(cTableName)
+            string cSQL = "SELECT " + ColumnList(objProperties) + " FROM " + QuoteName(cTableName)
                 + " WHERE " + KeyClause(objEntity, objProperties, cTableName, objArgs);
 
             List<string> objNames;
@@ -186,30 +176,24 @@ namespace Dot.StreamObject
                 foreach (PropertyInfo objProperty in objProperties)
                 {
                     string cColumn = Mapping(objProperty).ColumnName;
-                    if (!objKeys.Exists(cKey => string.Equals(cKey, cColumn, StringComparison.OrdinalIgnoreCase)))
+                    if (!objKeys.Contains(cColumn))
                     {
                         objSets.Add(QuoteName(cColumn) + " = @p" + objArgs.Count);
                         objArgs.Add(objProperty.GetValue(objEntity, null));
                     }
-                }
-                if (objSets.Count == 0)
-                {
-                    return;
                 }
                 cSQL = "UPDATE " + QuoteName(cTableName) + " SET " + string.Join(", ", objSets)
                     + " WHERE " + KeyClause(objEntity, objProperties, cTableName, objArgs);
             }
             else
             {
-                List<string> objColumns = new List<string>();
                 List<string> objValues = new List<string>();
                 foreach (PropertyInfo objProperty in objProperties)
                 {
-                    objColumns.Add(QuoteName(Mapping(objProperty).ColumnName));
                     objValues.Add("@p" + objArgs.Count);
                     objArgs.Add(objProperty.GetValue(objEntity, null));
                 }
-                cSQL = "INSERT INTO " + QuoteName(cTableName) + " (" + string.Join(", ", objColumns) + ") VALUES (" + string.Join(", ", objValues) + ")";
+                cSQL = "INSERT INTO " + QuoteName(cTableName) + " (" + ColumnList(objProperties) + ") VALUES (" + string.Join(", ", objValues) + ")";
             }
             Execute(cSQL, objArgs.ToArray());
             objEntity.Verified = true;
@@ -241,7 +225,7 @@ namespace Dot.StreamObject
             List<Dictionary<string, string>> objList = new List<Dictionary<string, string>>();
             foreach (object[] objRow in objRows)
             {
-                Dictionary<string, string> objItem = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                Dictionary<string, string> objItem = new Dictionary<string, string>();
                 for (int i = 0; i < objNames.Count; i++)
                 {
                     objItem[objNames[i]] = ToText(objRow[i]);
@@ -454,6 +438,17 @@ namespace Dot.StreamObject
                 }
             }
             return objList;
+        }
+
+        // the quoted columns of the properties, comma-separated
+        private static string ColumnList(List<PropertyInfo> objProperties)
+        {
+            List<string> objColumns = new List<string>();
+            foreach (PropertyInfo objProperty in objProperties)
+            {
+                objColumns.Add(QuoteName(Mapping(objProperty).ColumnName));
+            }
+            return string.Join(", ", objColumns);
         }
 
         private static AttributeMapping Mapping(PropertyInfo objProperty)

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 namespace Dot.StreamObject
@@ -53,7 +52,7 @@ namespace Dot.StreamObject
 
         public void AddNew()
         {
-            _Row = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            _Row = new Dictionary<string, object>();
             _PK_DATA = "";
         }
 
