@@ -266,6 +266,13 @@ namespace Ixlelin.Tests
                 + " INSERT INTO ZZDATAPM (LOGON_ID, TABLE_NAME, SECURITY_CODE1, SECURITY_RIGHT) VALUES ('ADMIN', 'SORHDTM', 'NORTH', 50)");
             Assert.Equal("SO0000000001", Retrieve("LAST").SO_NO);
             Assert.Equal("DataEOF", Retrieve("NEXT", "SO0000000001").Exceptions.Single().Logistic);
+            XEventArgs objArgs = new XEventArgs();
+            objArgs.Top = 10;
+            Wxf objWxf = Run(m => m.Search(objArgs, new UID02803AE())).Wxf;
+            Assert.Equal(1, objWxf.Count);
+            Assert.Equal("SO0000000001", objWxf.Value(0, "SO_NO"));
+            string cGrid = PageRequest.Open("ZZLiveBlock=LB-ADMIN-0001").Html;
+            Assert.True(cGrid.Contains(ZZGeneral.Base64Encoder("SO_NO=SO0000000001")) && !cGrid.Contains(ZZGeneral.Base64Encoder("SO_NO=SO0000000002")));
 
             UID02803AE objSouth = NewOrder("B001");
             objSouth.SO_NO = "SO0000000002";

@@ -159,6 +159,7 @@ namespace Ixlelin.Tests
             Assert.Contains("无查询权限", objPage.Html);
             Assert.DoesNotContain("Txt_SORHDTM_USECURITY_CODE1", objPage.Html);
             Assert.Equal("", objPage.Field("Txt_SORHDTM_SO_NO"));
+            Assert.False(InGrid(objPage, 1));
         }
 
         [Fact]

@@ -60,18 +60,23 @@ namespace Dot.StreamObject
 
         /// <summary>
         /// The SQL text of this group ("" when it has nothing); values go into objArgs as @p0, @p1, ...
+        /// (objArgs null: written in as SQL literals, for plain SQL text)
         /// </summary>
         internal string ToSql(List<object> objArgs)
         {
             List<string> objParts = new List<string>();
             for (int i = 0; i < _Columns.Count; i++)
             {
-                string cTerm = StreamContext.QuoteName(_Columns[i]) + " " + _Operators[i] + " @p" + objArgs.Count;
+                string cTerm = StreamContext.QuoteName(_Columns[i]) + " " + _Operators[i] + " "
+                    + (objArgs == null ? StreamContext.Literal(_Values[i]) : "@p" + objArgs.Count);
                 if (_Operators[i] == "LIKE")
                 {
                     cTerm += " ESCAPE '\\'";
                 }
-                objArgs.Add(_Values[i]);
+                if (objArgs != null)
+                {
+                    objArgs.Add(_Values[i]);
+                }
                 objParts.Add(cTerm);
             }
 

@@ -386,6 +386,19 @@ namespace Dot.StreamObject
         }
 
         /// <summary>
+        /// A value as an SQL literal, stored as ToDbValue stores it: text quoted, NULL, or an invariant number.
+        /// </summary>
+        internal static string Literal(object objValue)
+        {
+            object objDbValue = ToDbValue(objValue);
+            if (objDbValue is string)
+            {
+                return "'" + ((string)objDbValue).Replace("'", "''") + "'";
+            }
+            return objDbValue is DBNull ? "NULL" : Convert.ToString(objDbValue, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// A stored value as the property's type.
         /// </summary>
         private static object FromDbValue(object objValue, Type objType)

@@ -12,7 +12,7 @@ namespace Ixlelin.Framework.Business
     {
         private static readonly XLiveManagement objInstance = new XLiveManagement();
 
-        private string _DbName = "";
+        private string _DbName = ZZGeneral.DbName();
 
         private XLiveManagement()
         {

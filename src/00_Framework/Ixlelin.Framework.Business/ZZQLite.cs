@@ -56,6 +56,15 @@ namespace Ixlelin.Framework.Business
             _Clauses.Add("(" + string.Join(" OR ", objMatches) + ")");
         }
 
+        // a clause of plain SQL text, AND-ed with the others ("" adds nothing)
+        public void AddClause(string cClause)
+        {
+            if (cClause != "")
+            {
+                _Clauses.Add("(" + cClause + ")");
+            }
+        }
+
         public void Make()
         {
             List<string> objColumns = new List<string>();

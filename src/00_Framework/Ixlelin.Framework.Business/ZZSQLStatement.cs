@@ -6,7 +6,8 @@ using Ixlelin.Framework.Util;
 namespace Ixlelin.Framework.Business
 {
     /// <summary>
-    /// A stored query: its FROM and ORDER BY from table ZZUSQL, its columns from ZZUSQLC, made into a ZZQLite.
+    /// A stored query: its FROM and ORDER BY from table ZZUSQL, its columns from ZZUSQLC, made into a ZZQLite
+    /// narrowed to the rows that the logon of ZZLiveBlock may read.
     /// </summary>
     public class ZZSQLStatement : BLogic
     {
@@ -50,6 +51,18 @@ namespace Ixlelin.Framework.Business
                 objAttributeMapping.Name = objRow["COLUMN_NAME"];
                 oZZQLite.AttributeMappings.Add(objAttributeMapping);
             }
+
+            // only the rows that the live block's logon may read: none without ACCESS, else as its data permission allows
+            string cLogon = XLiveManagement.getInstance()[ZZLiveBlock].getValue("LOGON_ID");
+            ZZDocsPermission objDocsPermission = new ZZDocsPermission();
+            objDocsPermission.Trans = Trans;
+            ZZDataPermission objDataPermission = new ZZDataPermission();
+            objDataPermission.Trans = Trans;
+            objDataPermission.ZZLOGON_ID = cLogon;
+            objDataPermission.TABLE_NAME = objRows[0]["FROM_TEXT"];
+            Condition objCondition = new Condition();
+            objDataPermission.AccessCondition(objCondition);
+            oZZQLite.AddClause(objDocsPermission.AccessRight(UID_CODE, cLogon, "ACCESS") ? objCondition.ToSql(null) : "0 = 1");
         }
     }
 }

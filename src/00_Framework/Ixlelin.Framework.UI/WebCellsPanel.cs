@@ -33,6 +33,7 @@ namespace Ixlelin.Framework.UI
         private List<string[]> _Clauses = new List<string[]>();
         private Wxf _Wxf = new Wxf();
         private int _Pages = 1;
+        private string _ZZLiveBlock = "";
 
         public string ZZMUKI_EDITION
         {
@@ -116,9 +117,10 @@ namespace Ixlelin.Framework.UI
             set { _VIEW_STATUS = value; }
         }
 
-        // the page from the posted <Name>_PAGE
+        // the page from the posted <Name>_PAGE; the request's live block, whose logon's rows are shown
         public void OnInit(HttpContext objHttpContext)
         {
+            _ZZLiveBlock = objHttpContext.Request.Unvalidated.Form["ZZLiveBlock"] ?? objHttpContext.Request.Unvalidated.QueryString["ZZLiveBlock"] ?? "";
             string cPage = objHttpContext.Request.Unvalidated.Form[Name + "_PAGE"];
             if (cPage != null)
             {
@@ -138,6 +140,7 @@ namespace Ixlelin.Framework.UI
             ZZSQLStatement objZZSQLStatement = new ZZSQLStatement();
             objZZSQLStatement.Trans = Trans;
             objZZSQLStatement.UID_CODE = UID_CODE;
+            objZZSQLStatement.ZZLiveBlock = _ZZLiveBlock;
             objZZSQLStatement.Process(USQL_CODE);
             ZZQLite objZZQLite = objZZSQLStatement.oZZQLite;
             foreach (string[] objClause in _Clauses)
