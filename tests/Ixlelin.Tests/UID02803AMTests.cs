@@ -240,6 +240,14 @@ namespace Ixlelin.Tests
             Assert.Equal("SO0000000003", objWxf.Value(0, "SO_NO"));
             Assert.Equal(ZZGeneral.Base64Encoder("SO_NO=SO0000000003"), objWxf.PK(0));
             Assert.Contains(objWxf.Columns, c => c.Name == "BPN_CODE");
+
+            for (int i = 0; i < 8; i++)
+            {
+                Add();
+            }
+            XEventArgs objAll = new XEventArgs();
+            objAll.Top = 11;
+            Assert.Equal(11, Run(m => m.Search(objAll, new UID02803AE())).Wxf.Count);
         }
 
         [Fact]

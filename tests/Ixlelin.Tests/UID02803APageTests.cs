@@ -104,6 +104,11 @@ namespace Ixlelin.Tests
             objPage = objPage.Post("DELETE", "VIEW");
             Assert.Equal(SO(2), objPage.Field("Txt_SORHDTM_SO_NO"));
             Assert.Equal(SO(2), TestDatabase.Execute("SELECT group_concat(SO_NO) FROM SORHDTM"));
+
+            // a database failure is shown, and nothing is deleted
+            TestDatabase.Execute("ALTER TABLE SORMITM RENAME TO SORMITM_GONE");
+            Assert.Contains("no such table: SORMITM", objPage.Post("DELETE", "VIEW").Html);
+            Assert.Equal(SO(2), TestDatabase.Execute("SELECT group_concat(SO_NO) FROM SORHDTM"));
         }
 
         [Fact]
@@ -138,6 +143,10 @@ namespace Ixlelin.Tests
             objPage = objPage.Post("RETRIEVE;ACTIVETAB", "VIEW", "Wxf_PAGE", "1", "Txt_SORHDTM_SO_NO", SO(1));
             Assert.Equal(SO(18), objPage.Field("Txt_SORHDTM_SO_NO"));
             Assert.True(InGrid(objPage, 18) && !InGrid(objPage, 1));
+
+            // a PK_DATA that ends with its separator
+            objPage = objPage.Post("RETRIEVE;PICKUP", "VIEW", "ZZEventOpts", ZZGeneral.Base64Encoder("SO_NO=" + SO(16)) + "|");
+            Assert.Equal(SO(16), objPage.Field("Txt_SORHDTM_SO_NO"));
         }
 
         [Fact]

@@ -101,7 +101,10 @@ namespace Ixlelin.Framework.UI
                 objComponent.RenderInput(objWriter, AComponent.InList(objComponent.STATUS_CODE, cViewStatus), objTrans);
                 objWriter.RenderEndTag();
             }
-            objWriter.RenderEndTag();   // the last row
+            if (bRow)
+            {
+                objWriter.RenderEndTag();   // the last row
+            }
             objWriter.RenderEndTag();   // the table
         }
     }

@@ -54,7 +54,10 @@ namespace Ixlelin.Framework.Util
             {
                 string cPair = DecodeBase64 ? Encoding.UTF8.GetString(Convert.FromBase64String(cPiece)) : cPiece;
                 int iAt = cPair.IndexOf(Separatorb);
-                _Values[cPair.Substring(0, iAt)] = cPair.Substring(iAt + 1);
+                if (iAt >= 0)
+                {
+                    _Values[cPair.Substring(0, iAt)] = cPair.Substring(iAt + 1);
+                }
             }
         }
     }

@@ -76,7 +76,7 @@ public class UID02803AUI : BaseAction
                 _XEventArgs.Data["LOOKUP_DATA"] = _UID02803AV.ZZLookup;
                 _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = "SO_NO";
                 _UID02803AV.ZZPanels["UID02803A", "lookup"] = _UID02803AV.ZZLookup;
-                _UID02803AV.ZZPanels["UID02803A", "column"] = _UID02803AV.ZZLookup;
+                _UID02803AV.ZZPanels["UID02803A", "column"] = _UID02803AV.ZZWebOption;
                	}
             }
         else if(cDefined_Code == "PICKUP")
@@ -227,6 +227,7 @@ public class UID02803AUI : BaseAction
         	}
         catch (Exception ex)
             {
+            _UID02803AV.Exceptions.Add(new LogisticException("UID02803A", ex.Message, ""));
             ZZTrace.Error(ZFILE_NAME, ex);
             try { Trans.RollBack(); }
             catch (Exception) { }
