@@ -81,7 +81,7 @@ public class UID02803AUI : BaseAction
             }
         else if(cDefined_Code == "PICKUP")
             {
-            Spliter _Spliter = new Ixlelin.Framework.Util.Spliter(_UID02803AV.ZZEventOpts);
+            Spliter _Spliter = new Spliter(_UID02803AV.ZZEventOpts);
             _Spliter.Separator = '|';
             _Spliter.Separatorb = '=';
             _Spliter.DecodeBase64 = true;
@@ -244,7 +244,6 @@ public class UID02803AUI : BaseAction
         {
         _UID02803AV.OnInit(objHttpContext);
         oWebWxfPanel = _UID02803AV.ZZWxfPanel;
-        DbName = _UID02803AV.DbName;
         DbName = _UID02803AV.DbName;
         ZZEventArgs = _UID02803AV.ZZEventArgs;
 

@@ -564,10 +564,8 @@ namespace Ixlelin.UserPanel
 
             Wxf objWxf = new Wxf();
             objWxf.XDeclareStart();
-            AttributeMapping objAttributeMapping;
-            foreach (AttributeMapping itemAttributeMapping in objZZQLite.AttributeMappings)
+            foreach (AttributeMapping objAttributeMapping in objZZQLite.AttributeMappings)
             {
-                objAttributeMapping = (AttributeMapping)itemAttributeMapping;
                 objWxf.XDeclare(objAttributeMapping);
             }
             objWxf.XDeclareFinal();
@@ -581,9 +579,8 @@ namespace Ixlelin.UserPanel
 
                 objWxf.AddNew();
                 int i = 0;
-                foreach (AttributeMapping itemAttributeMapping in objZZQLite.AttributeMappings)
+                foreach (AttributeMapping objAttributeMapping in objZZQLite.AttributeMappings)
                 {
-                    objAttributeMapping = (AttributeMapping)itemAttributeMapping;
                     object objValue = objQueryRows[i];
                     objWxf[objAttributeMapping.Name] = objValue;
 

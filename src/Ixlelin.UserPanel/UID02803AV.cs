@@ -112,7 +112,7 @@ namespace Ixlelin.UserPanel
         {			
 			_UID02803AEntity.SO_NO = _Convert.ToString(objSORHDTM_SO_NO.Text);	//销售单号
 			//动态表单赋值
-            if ((string)_STATUS_DATA["IsPostBack"] == "")
+            if (_STATUS_DATA["IsPostBack"] == "")
             {
                 if (ZZGeneral.XRequest("lnk_SORHDTM_SO_NO") != "")
                 {
