@@ -47,26 +47,26 @@ public class UID02803AUI : BaseAction
                     }
                 else
                 	{
-                	string cLooups = "";
-                    cLooups += ";SORHDTM.SO_NO";
-                    cLooups += ";SORHDTM.ODTP_STATUS";
-                    cLooups += ";SORHDTM.ODTP_CODE";
-                    cLooups += ";SORHDTM.COMP_CODE";
-                    cLooups += ";SORHDTM.SALES_CODE";
-                    cLooups += ";SORHDTM.BPN_CODE";
-                    cLooups += ";SORHDTM.CUS_TERM";
-                    cLooups += ";SORHDTM.CCY_CODE";
-                    cLooups += ";SORHDTM.PTERM_CODE";
-                    cLooups += ";SORHDTM.CUS_ORD";
-                    cLooups += ";SORHDTM.DELY_CODE";
-                    cLooups += ";SORHDTM.REGN_CODE";
-                    cLooups += ";SORHDTM.SVIA_CODE";
-                    cLooups += ";SORHDTM.CUS_REFX";
-                    cLooups += ";SORHDTM.ORG_CTRY";
-                    cLooups += ";SORHDTM.ORG_CERT";
-                    cLooups += ";SORHDTM.SO_ODTP_RMKS";
+                	string cLookups = "";
+                    cLookups += ";SORHDTM.SO_NO";
+                    cLookups += ";SORHDTM.ODTP_STATUS";
+                    cLookups += ";SORHDTM.ODTP_CODE";
+                    cLookups += ";SORHDTM.COMP_CODE";
+                    cLookups += ";SORHDTM.SALES_CODE";
+                    cLookups += ";SORHDTM.BPN_CODE";
+                    cLookups += ";SORHDTM.CUS_TERM";
+                    cLookups += ";SORHDTM.CCY_CODE";
+                    cLookups += ";SORHDTM.PTERM_CODE";
+                    cLookups += ";SORHDTM.CUS_ORD";
+                    cLookups += ";SORHDTM.DELY_CODE";
+                    cLookups += ";SORHDTM.REGN_CODE";
+                    cLookups += ";SORHDTM.SVIA_CODE";
+                    cLookups += ";SORHDTM.CUS_REFX";
+                    cLookups += ";SORHDTM.ORG_CTRY";
+                    cLookups += ";SORHDTM.ORG_CERT";
+                    cLookups += ";SORHDTM.SO_ODTP_RMKS";
                     _XEventArgs.Data["LOOKUP_DATA"] = _UID02803AV.ZZLookup;
-                    _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = cLooups;
+                    _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = cLookups;
                     _UID02803AV.ZZPanels["UID02803A", "lookup"] = _UID02803AV.ZZLookup;
                     _UID02803AV.ZZPanels["UID02803A", "column"] = "ZZLOOKUP_ANY_COLUMN";
                     }

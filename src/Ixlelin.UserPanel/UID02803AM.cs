@@ -1138,10 +1138,10 @@ namespace Ixlelin.UserPanel
         /// <summary>
         /// 使用者定義
         /// </summary>
-        /// <param name="cMethod">事件發生時的參數</param>
+        /// <param name="objEventArgs">事件發生時的參數</param>
         /// <param name="_Entity">資料物件</param>
         /// <returns>資料物件</returns>
-        public UID02803AE UserDefine(XEventArgs cMethod, UID02803AE _Entity)
+        public UID02803AE UserDefine(XEventArgs objEventArgs, UID02803AE _Entity)
         {
              return _Entity;
         }
