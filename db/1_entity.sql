@@ -1,4 +1,4 @@
--- Part A: the tables of the entities (Ixlelin.Entity) and the rows of the code tables.
+-- The tables of the entities (Ixlelin.Entity) and the rows of the code tables.
 -- Types: string TEXT, int INTEGER, decimal REAL, DateTime TEXT 'yyyy-MM-dd HH:mm:ss' (NULL = none).
 PRAGMA journal_mode=WAL;
 

@@ -1,4 +1,4 @@
--- Ixlelin framework tables (part B): sign-on, rights, data permission, settings, defaults, numbering, queries.
+-- The Ixlelin framework tables: sign-on, rights, data permission, settings, defaults, numbering, queries.
 
 -- ZZLIVEBLOCK: the signed-on sessions ("live blocks"). This table is only the plain stand-in for the ERP's
 -- sign-in service, which is another program: it would write a row here when a user signs in.

@@ -1,4 +1,4 @@
--- Part C: the page's tables (Ixlelin.Framework.UI): captions, toolbar buttons, field dependencies, custom fields.
+-- The page's tables (Ixlelin.Framework.UI): captions, toolbar buttons, field dependencies, custom fields.
 
 -- ZZCAPTION: the caption of a label on a screen; UID_CODE '' is the global caption (messages, buttons).
 CREATE TABLE ZZCAPTION (

@@ -290,8 +290,6 @@ namespace Ixlelin.UserPanel
             oXForm.UID_CODE = UID_CODE;
             oXForm.DbName = DbName;
 			//***注册表单动态对象***
-			//***注册表单动态对象***
-			//***注册表单动态对象***
 			objSORHDTM_SO_NO.Name = "Txt_SORHDTM_SO_NO";              //销售单号
 			objSORHDTM_SO_NO.OnBlurEvents = "";
 			objSORHDTM_SO_NO.Length = 12;
