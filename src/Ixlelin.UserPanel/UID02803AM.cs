@@ -1109,17 +1109,15 @@ namespace Ixlelin.UserPanel
                     List<EntityObject> objEntitySORDTLM = Trans.RetrieveEntitys(objRetrieveEntitySORDTLM);
                     for (int i = 0; i < objEntitySORDTLM.Count; i++)
                     {
-                        SORDTLMEntity objSORDTLMEntity = (SORDTLMEntity)objEntitySORDTLM[i];
-                        Trans.DeleteEntity(objSORDTLMEntity);
+                        Trans.DeleteEntity(objEntitySORDTLM[i]);
                     }
-                    objRetrieveEntitySORDTLM = new CriteriaRetrieve(typeof(SORMITMEntity));
-                    objCondition = objRetrieveEntitySORDTLM.NewCondition();
+                    CriteriaRetrieve objRetrieveEntitySORMITM = new CriteriaRetrieve(typeof(SORMITMEntity));
+                    objCondition = objRetrieveEntitySORMITM.NewCondition();
                     objCondition.Equals("SO_NO", _Entity.SO_NO);
-                    objEntitySORDTLM = Trans.RetrieveEntitys(objRetrieveEntitySORDTLM);
-                    for (int i = 0; i < objEntitySORDTLM.Count; i++)
+                    List<EntityObject> objEntitySORMITM = Trans.RetrieveEntitys(objRetrieveEntitySORMITM);
+                    for (int i = 0; i < objEntitySORMITM.Count; i++)
                     {
-                        SORMITMEntity objSORMITMEntity = (SORMITMEntity)objEntitySORDTLM[i];
-                        Trans.DeleteEntity(objSORMITMEntity);
+                        Trans.DeleteEntity(objEntitySORMITM[i]);
                     }
                 }
                 else
